@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class buttHider : MonoBehaviour {
+	public GameObject butt;
+	void Awake () {
+		butt.SetActive (false);
+	}
+
+	private void HandleAction(bool obj)
+	{
+		if(obj)
+		{
+			butt.SetActive (true);
+		}
+	}
+	void Update () {
+		if (PELLATORStoreManager.Instance.inited) {
+			butt.SetActive (true);
+		}
+	}
+}

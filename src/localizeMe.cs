@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// Localizes an NGUI label using its own text as the key, or a Unity UI Text with a fixed key.
+/// </summary>
+public class localizeMe : MonoBehaviour {
+
+    UILabel text;
+    UnityEngine.UI.Text text1;
+
+    // Use this for initialization
+    void Start () {
+        text = gameObject.GetComponent<UILabel>();
+        if (Localizator.isInited)
+        {
+            if (text == null)
+            {
+                // Without a UILabel the component must carry a Unity UI Text, which always gets
+                // the Restore_Purchases string.
+                text1 = gameObject.GetComponent<UnityEngine.UI.Text>();
+                text1.text = Localizator.GetString("Restore_Purchases");
+            }
+            else
+            {
+                string st = text.text;
+                text.text = Localizator.GetString(st);
+            }
+        }
+        else
+        {
+            // The Localizator is not inited, so a hint is shown instead; this requires a UILabel.
+            text.text = "Зайди через loading";
+        }
+    }
+	
+	// Update is called once per frame
+	void Update () {	
+	}
+}
