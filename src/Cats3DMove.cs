@@ -57,7 +57,7 @@ public class Cats3DMove : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Turns the current platform back toward Euler (0,0,1) with RotatorScript off. It stops once
+	/// Turns the current platform back toward Euler (0,0,1) with rotator off. It stops once
 	/// the angle between the two Euler vectors is within 10 degrees.
 	/// </summary>
 	public IEnumerator ZeroRotate()
@@ -80,7 +80,7 @@ public class Cats3DMove : MonoBehaviour
 	void EnableRotation(bool disable)
 	{
 		foreach (Transform item in catsPlatforms) {
-			item.GetComponent<RotatorScript>().enabled = disable;
+			item.GetComponent<rotator>().enabled = disable;
 		}
 	}
 

@@ -20,20 +20,20 @@ public class My_Audio : MonoBehaviour {
 		if (!isMusic) {
 			StartVolume = UserSettings.SoundVolume;
 			AS.volume = StartVolume;
-			// Silent outside the main menu.
-			if (NGameMenu.Instance.State != NGameMenu.States.MainMenu && AS.volume != 0)
+			// Silent outside normal play.
+			if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal && AS.volume != 0)
 				AS.volume = 0;
-			// In the main menu this compares against MusicVolume but assigns SoundVolume.
-			if (NGameMenu.Instance.State == NGameMenu.States.MainMenu && AS.volume != UserSettings.MusicVolume)
+			// In normal play this compares against MusicVolume but assigns SoundVolume.
+			if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal && AS.volume != UserSettings.MusicVolume)
 				AS.volume = UserSettings.SoundVolume;
 
 		} else {
-			// Music follows MusicVolume in the main menu and is silent elsewhere.
+			// Music follows MusicVolume in normal play and is silent elsewhere.
 			StartVolume = UserSettings.MusicVolume;
 			AS.volume = StartVolume;
-			if (NGameMenu.Instance.State != NGameMenu.States.MainMenu && AS.volume != 0)
+			if (NGameMenu.Instance.State != NGameMenu.NGameMenuState.Normal && AS.volume != 0)
 				AS.volume = 0;
-			if (NGameMenu.Instance.State == NGameMenu.States.MainMenu && AS.volume != UserSettings.MusicVolume)
+			if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal && AS.volume != UserSettings.MusicVolume)
 				AS.volume = UserSettings.MusicVolume;
 		}
 		

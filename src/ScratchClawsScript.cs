@@ -79,7 +79,7 @@ public class ScratchClawsScript : MonoBehaviour
 
     public void Attack()
     {
-        if (NGameMenu.Instance.State == NGameMenu.MenuState.main)
+        if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
         {
             if (isScratch)
             {

@@ -1,0 +1,6 @@
+public enum DressState
+{
+	Cats,
+	Cloaks,
+	Hats
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// The settings window's volume sliders.
+/// </summary>
+public class Settings : MonoBehaviour
+{
+	public UISlider barMusic;
+	public UISlider barSound;
+}
