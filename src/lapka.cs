@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds the store link of the app in a static field; the button handler does nothing.
+/// Holds the store link of the app in a static field; the button opens it.
 /// </summary>
 public class lapka : MonoBehaviour
 {
@@ -19,5 +19,6 @@ public class lapka : MonoBehaviour
 
     public void onButtonDown()
     {
+        Application.OpenURL(urlCurrentApp);
     }
 }
