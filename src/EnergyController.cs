@@ -150,6 +150,7 @@ public class EnergyForGame : MonoBehaviour
 
     void OnApplicationQuit()
     {
+        SaveStatsEnergy();
     }
 
     void VisibleEnergy()
@@ -353,6 +354,8 @@ public class EnergyForGame : MonoBehaviour
 
     public void RemoveOneCountEnergy()
     {
+        ShowSetEnergy(different);
+        SaveStatsEnergy();
     }
 
     /// <summary>

@@ -78,9 +78,7 @@ public class MusicAndSoundController : MonoBehaviour
 		{
 			this.barSound.value = UserSettings.SoundVolume;
 			this.barMusic.value = UserSettings.MusicVolume;
-			// This sets the sound buttons from the music flag; Update corrects them on the next
-			// frame.
-			if (UserSettings.MusicEnabled)
+			if (UserSettings.SoundEnabled)
 			{
 				this.soundOnBtn.SetActive(false);
 				this.soundOffBtn.SetActive(true);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 
 /// <summary>
 /// The main menu's controller, counterpart of NGameMenu in the menu scene.
@@ -20,19 +21,35 @@ public class NMenu : MonoBehaviour
 		Instance = this;
 	}
 
+	/// <summary>
+	/// UserSettings are read from PlayerPrefs; the event waits one frame, so the menu's scripts have
+	/// taken their widgets in Start before they show the settings.
+	/// </summary>
+	IEnumerator Start()
+	{
+		yield return null;
+		if (OnInitComplete != null)
+			OnInitComplete();
+	}
+
+	// Each button is shown for the state it undoes: the sound-enabled button turns sound off.
 	public void OnSoundEnabledButton_Click()
 	{
+		UserSettings.SoundEnabled = false;
 	}
 
 	public void OnSoundDisabledButton_Click()
 	{
+		UserSettings.SoundEnabled = true;
 	}
 
 	public void OnMusicEnabledButton_Click()
 	{
+		UserSettings.MusicEnabled = false;
 	}
 
 	public void OnMusicDisabledButton_Click()
 	{
+		UserSettings.MusicEnabled = true;
 	}
 }
