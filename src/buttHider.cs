@@ -14,7 +14,7 @@ public class buttHider : MonoBehaviour {
 		}
 	}
 	void Update () {
-		if (PELLATORStoreManager.Instance.inited) {
+		if (InternetCon.Instance.InternetAviablee && PELLATORStoreManager.Instance.inited) {
 			butt.SetActive (true);
 		}
 	}

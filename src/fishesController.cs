@@ -24,6 +24,8 @@ public class fishesController : MonoBehaviour
         key = "currency";
         _fishCount = PlayerPrefs.GetInt(key, 0);
         UpdateFishCount();
+        InnAppShopItem.BuyAction += GetFishes;
+        gamecontroller.rewardForMission += GetFishes;
     }
 
     // Update is called once per frame
@@ -39,6 +41,24 @@ public class fishesController : MonoBehaviour
     public void StartTransaction(int count)
     {
         balance += count;
+    }
+
+    /// <summary>
+    /// Fish bought in the shop or won in a mission fly one by one from where they are shown to
+    /// the fish counter, each counted as it arrives.
+    /// </summary>
+    void GetFishes(Transform from, int count)
+    {
+        StartTransaction(count);
+        for (int i = 0; i < count; i++)
+        {
+            GameObject fish = Instantiate(from.gameObject, from.parent);
+            LeanTween.move(fish, GetPointForAnimation(), 0.5f).setDelay(i * 0.05f).setOnComplete(() =>
+            {
+                Destroy(fish);
+                IncrementCoin();
+            });
+        }
     }
 
     public Vector3 GetPointForAnimation()
@@ -91,6 +111,8 @@ public class fishesController : MonoBehaviour
 
     void OnDestroy()
     {
+        InnAppShopItem.BuyAction -= GetFishes;
+        gamecontroller.rewardForMission -= GetFishes;
         BuyFishes(balance);
         balance = 0;
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application and SceneManager: the build's scene list and scene loads (through the engine), the data and persistent folders, platform (LinuxPlayer), internet reachability from this machine, OpenURL (printed), Quit, the log event.
+// Stand-in for Unity's Application and SceneManager: the build's scene list and scene loads (through the engine), the data and persistent folders, platform (LinuxPlayer), internet reachability from this machine (or an override the host or a test sets), OpenURL (printed), Quit, the log event.
 using System;
 using System.IO;
 using System.Net.NetworkInformation;
@@ -79,9 +79,16 @@ namespace UnityEngine
 			}
 		}
 
+		// A test (or a host program) may set it to stand for the machine's network; null, the default, follows the machine.
+		public static NetworkReachability? internetReachabilityOverride;
+
 		public static NetworkReachability internetReachability
 		{
-			get { return NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
+			get
+			{
+				if (internetReachabilityOverride.HasValue) return internetReachabilityOverride.Value;
+				return NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+			}
 		}
 
 		public static string loadedLevelName

@@ -237,7 +237,8 @@ namespace UnityEngine
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
 				foreach (Component c in go.components.ToList()) DestroyComponent(c, false);
 				go.destroyed = true;
-				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+				// By reference: a destroyed Transform no longer equals itself.
+				if (go.transform.parent != null) go.transform.parent.children.RemoveAll(t => ReferenceEquals(t, go.transform));
 				objects.Remove(go);
 			}
 			else if (obj is Component c)
@@ -405,6 +406,12 @@ namespace UnityEngine
 		// Forgets every object, timer and saved preference: a fresh start for a test.
 		public static void Reset()
 		{
+			// The last run's objects are gone for good: `if (obj)` is false for them, as after a quit.
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear();
 			invocations.Clear();
 			routines.Clear();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -30,6 +31,17 @@ namespace Game.Tests
 		{
 			Cats.kostil = false;
 			menucontrol.Launched = false;
+			// The last run's objects never got OnDestroy: drop their handlers from the game's static events as it would have.
+			foreach (Type t in typeof(menucontrol).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				{
+					if (!typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsInitOnly || f.IsLiteral) continue;
+					Delegate d = (Delegate)f.GetValue(null);
+					if (d == null) continue;
+					foreach (Delegate h in d.GetInvocationList())
+						if (h.Target is UnityEngine.Object o && !o) d = Delegate.Remove(d, h);
+					f.SetValue(null, d);
+				}
 		}
 
 		public string Run(string script)
