@@ -16,6 +16,7 @@ namespace CustomCode
 
 		public void OnApplicationInactive()
 		{
+			AMEvents.AMEvents.OnApplicationInactive();
 		}
 	}
 }

@@ -442,7 +442,8 @@ public class NGameMenu : MonoBehaviour
     }
     private UIWidget LoadChildWidget(string name)
     {
-        return null;
+        Transform child = TemplateRoot.transform.Find(name);
+        return child ? child.GetComponent<UIWidget>() : null;
     }
 
     void Update()

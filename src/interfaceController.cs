@@ -21,6 +21,9 @@ public class interfaceController : MonoBehaviour
 
 	public void PauseClick()
 	{
+		// Only a running game pauses; the win, loss and loading screens stay as they are.
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
+			NGameMenu.Instance.OnPauseButton_Click();
 	}
 
 	public void BackToGame()

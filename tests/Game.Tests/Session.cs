@@ -55,6 +55,8 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
+			// Ends the scene as a load does, so its objects' OnDestroy and OnDisable undo what they subscribed to.
+			Engine.LoadScene("");
 			Console.SetOut(console);
 		}
 	}
