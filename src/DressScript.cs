@@ -47,9 +47,7 @@ public class DressScript : MonoBehaviour {
 	public void NextCloth(){
 		switch(dressMenuState){
 		case DressMenuState.Cloak:
-			// Stops one below the last child, so the last child is never reached by this method:
-			// with 5 children the highest index is 3.
-			if(currentCloak < Cloaks.transform.childCount - 2){
+			if(currentCloak < Cloaks.transform.childCount - 1){
 				currentCloak++;
 				Debug.Log(currentCloak.ToString());
 				Cloaks.transform.GetChild(currentCloak).gameObject.SetActive(true);
@@ -58,7 +56,7 @@ public class DressScript : MonoBehaviour {
 			}
 			break;
 		case DressMenuState.Hat:
-			if(currentHat < Hats.transform.childCount - 2){
+			if(currentHat < Hats.transform.childCount - 1){
 				currentHat++;
 				Hats.transform.GetChild(currentHat).gameObject.SetActive(true);
 				if(currentHat>0)Hats.transform.GetChild(currentHat-1).gameObject.SetActive(false);
@@ -73,7 +71,7 @@ public class DressScript : MonoBehaviour {
 				currentCloak--;
 				Cloaks.transform.GetChild(currentCloak).gameObject.SetActive(true);
 				Cloaks.transform.GetChild(currentCloak+1).gameObject.SetActive(false);
-			}else{
+			}else if(currentCloak == 0){
 				Cloaks.transform.GetChild(currentCloak).gameObject.SetActive(false);
 				currentCloak--;
 			}
@@ -83,7 +81,7 @@ public class DressScript : MonoBehaviour {
 				currentHat--;
 				Hats.transform.GetChild(currentHat).gameObject.SetActive(true);
 				Hats.transform.GetChild(currentHat+1).gameObject.SetActive(false);
-			}else{
+			}else if(currentHat == 0){
 				Hats.transform.GetChild(currentHat).gameObject.SetActive(false);
 				currentHat--;
 			}
@@ -149,7 +147,6 @@ public class DressScript : MonoBehaviour {
 	public bool HasNext(){
 		switch(dressMenuState){
 		case DressMenuState.Cloak:
-			// Counts one more item than NextCloth can reach, which stops one earlier.
 			if(currentCloak < Cloaks.transform.childCount-1)
 				return true;
 			return false;

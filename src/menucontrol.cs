@@ -268,6 +268,7 @@ public class menucontrol : MonoBehaviour
 	// Token: 0x06001A06 RID: 6662 RVA: 0x00002CC6 File Offset: 0x00000EC6
 	public void OpenShop()
 	{
+		this.Enable(4);
 	}
 
 	// Token: 0x06001A07 RID: 6663 RVA: 0x000D24EC File Offset: 0x000D06EC
@@ -282,7 +283,12 @@ public class menucontrol : MonoBehaviour
 			PlayerPrefs.SetInt("FirstLaunchClear", 0);
 		}
 		// SetMenu pushes the initial current (main, the enum default) onto history, so a later
-		// back has something to pop.
+		// back has something to pop. NextLevel names the screen another scene asked for.
+		if (menucontrol.NextLevel == menucontrol.next_menu.selectLevel)
+		{
+			this.SetMenu(menucontrol.menuSelects.selectLevels);
+			return;
+		}
 		this.SetMenu(menucontrol.menuSelects.selectCats);
 		this.current = menucontrol.menuSelects.selectCats;
 	}
