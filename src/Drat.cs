@@ -7,7 +7,7 @@ public class Drat : MonoBehaviour
 
     public Drat() { }
 
-    void Action()
+    public void Action()
     {
         // The meter resets only after it has refilled to 1. Update keeps raising status past 1
         // without limit.

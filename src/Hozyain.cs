@@ -133,6 +133,9 @@ public class Hozyain : MonoBehaviour
 
     void Following()
     { 
+        // While angry the owner walks after the cat.
+        NMA.SetDestination(cat.transform.position);
+        ANIMAT.SetBool("idle", false);
     }
 
     

@@ -7,16 +7,21 @@ public class animation_script : MonoBehaviour
 {
 	public static animation_script Instance;
 
+	Animator anim;
+
 	void Awake()
 	{
 		Instance = this;
+		anim = GetComponent<Animator>();
 	}
 
 	public void Ssat()
 	{
+		anim.SetTrigger("Ssat");
 	}
 
 	public void DratMebel()
 	{
+		anim.SetTrigger("DratMebel");
 	}
 }

@@ -13,4 +13,16 @@ public class contact_enemy : MonoBehaviour
 	{
 		Instance = this;
 	}
+
+	void OnTriggerEnter(Collider col)
+	{
+		if (col.tag == "Player")
+			attacked = true;
+	}
+
+	void OnTriggerExit(Collider col)
+	{
+		if (col.tag == "Player")
+			attacked = false;
+	}
 }

@@ -49,9 +49,13 @@ public class interfaceController : MonoBehaviour
 
 	public void Drat()
 	{
+		// A sofa already torn is not scratched again.
+		if (!gamecontroller.Instance.IsPodrano())
+			gamecontroller.Instance.DratMebel();
 	}
 
 	public void OnCheeseClick()
 	{
+		gamecontroller.Instance.cheesSpawn();
 	}
 }

@@ -75,9 +75,8 @@ public class switchtarget : MonoBehaviour {
             }
         }
 
-        // timer must be strictly negative. It only gets there by counting down past zero from a
-        // positive value, so a timer left at 0 never wakes the dog on a shout.
-        if (Hozyain.Krick && timer < 0)//криксвист криксвист
+        // A shout wakes the dog unless a chase is still timed.
+        if (Hozyain.Krick && timer <= 0)//криксвист криксвист
         {
             en.navMeshAgent.SetDestination(en.player.transform.position);
             en.target = en.player;
