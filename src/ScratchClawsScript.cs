@@ -25,7 +25,7 @@ public class ScratchClawsScript : MonoBehaviour
     void Start()
     {
         // Force is shown times ten, so a stored 2.0 reads as 20.
-        scratchForce = PlayerPrefsHelper.GetFloat("force", 0f);
+        scratchForce = PlayerPrefsHelper.GetFloat("force", 5f);
         ForceCurrentValue.text = string.Empty + (int)(scratchForce*10);
     }
 
@@ -37,7 +37,7 @@ public class ScratchClawsScript : MonoBehaviour
             AttackButton.SetActive(true);
             // Energy is reread from prefs every frame, so changes saved elsewhere show up at once.
             // The slider is full at 20, so 10 energy fills half.
-            scratchEnergy = PlayerPrefsHelper.GetFloat("energy", 0f);
+            scratchEnergy = PlayerPrefsHelper.GetFloat("energy", 20f);
             if(scratchEnergy<0)
             {
                 EnergyIcon.GetComponent<UISlider>().value = 0;

@@ -33,6 +33,9 @@ public class interfaceController : MonoBehaviour
 
 	public void ShowMainNoAdsButton(bool show)
 	{
+		// The HUD's no-ads button is its check_ads part, which hides it once no-ads is bought.
+		foreach (check_ads noAds in GetComponentsInChildren<check_ads>(true))
+			noAds.gameObject.SetActive(show);
 	}
 
 	public void ShowShop()

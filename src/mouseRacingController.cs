@@ -25,6 +25,8 @@ public class mouseRacingController : MonoBehaviour {
     private int seconds = 3;
 
     public Text countdownLabel;
+    public float finishDistance = 10f;
+    private float[] speeds;
 
     //cur mouse
     private int currentMouse = 2;
@@ -54,6 +56,10 @@ public class mouseRacingController : MonoBehaviour {
             yield return new WaitForSeconds(1);
         }
         countdownLabel.gameObject.SetActive(false);
+        speeds = new float[mouses.Length];
+        for(int i = 0; i < mouses.Length; i++) {
+            speeds[i] = Random.Range(2f, 4f);
+        }
         isRaceStarted = true;
     }
 
@@ -71,6 +77,29 @@ public class mouseRacingController : MonoBehaviour {
                 LeftArrow();
             } else if(Input.GetKeyDown(KeyCode.D)) {
                 RightArrow();
+            }
+        } else {
+            Race();
+        }
+    }
+
+    /// <summary>
+    /// The mice run down their lanes at their speeds. The first past the finish decides: the chosen
+    /// mouse wins, any other loses.
+    /// </summary>
+    private void Race() {
+        Transform leader = mouses[0];
+        for(int i = 0; i < mouses.Length; i++) {
+            mouses[i].localPosition = mouses[i].localPosition + Vector3.forward * speeds[i] * Time.deltaTime;
+            if(mouses[i].localPosition.z > leader.localPosition.z) {
+                leader = mouses[i];
+            }
+        }
+        if(leader.localPosition.z >= finishDistance) {
+            if(leader.name == choosedMouseName) {
+                Win();
+            } else {
+                Lose();
             }
         }
     }

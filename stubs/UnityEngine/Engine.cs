@@ -405,6 +405,12 @@ namespace UnityEngine
 		// Forgets every object, timer and saved preference: a fresh start for a test.
 		public static void Reset()
 		{
+			// The last run's objects are gone: statics that still hold them see them as destroyed.
+			foreach (GameObject go in objects)
+			{
+				go.destroyed = true;
+				foreach (Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear();
 			invocations.Clear();
 			routines.Clear();
