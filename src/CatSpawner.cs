@@ -25,8 +25,9 @@ public class catSpawner : MonoBehaviour {
 
 	void Start ()
     {
-		// Defaults to 1 when no selection is saved. This is an index into Cats.cats.
-		cat = PlayerPrefs.GetInt("Selected", 1);
+		// Defaults to 0 when no selection is saved, as the carousel and the result screen do. This
+		// is an index into Cats.cats.
+		cat = PlayerPrefs.GetInt("Selected", 0);
         // The AbisCat prefab is always spawned. The chosen cat's look comes from swapping its
         // material and mesh below.
         CatObj = (GameObject)Instantiate(AbisCat, transform.position, transform.rotation);

@@ -154,8 +154,7 @@ public class gamecontroller : MonoBehaviour
                 timeStr = Convert.ToString(Math.Floor(timer / 60)) + ":0" + Convert.ToString(Math.Floor(timer % 60));
             }
 
-            // The end screen fires every frame while the mission stays active, so EndGame must
-            // tolerate repeated calls.
+            // EndGame ends the mission, so the end screen fires once.
             if (timer <= 0f || NGameMenu.Instance.State == NGameMenu.NGameMenuState.Win)
             {
                 EndGame();
@@ -213,6 +212,7 @@ public class gamecontroller : MonoBehaviour
 
         interfaceController.getInstance().ShowCoinPanel(false);
         oneTime = true;
+        AllMissions.isMissionActiveNow = false;
 
         // Adds this run's fish to the saved total, whether the mission was won or lost.
         SaveFishes(FISHES_KEY, fishes_count);
@@ -239,7 +239,7 @@ public class gamecontroller : MonoBehaviour
             {
                 MusicPlayer.Instance.Volume = 0;
             }
-            // Guards against replaying the lose sound while EndGame is called on repeated frames.
+            // Guards against replaying the lose sound if EndGame is called again.
             if (!loseSoundPlayed)
             {
                 loseSoundPlayed = true;
@@ -498,6 +498,7 @@ public class gamecontroller : MonoBehaviour
         // StartMission does nothing.
         currentMission = null;
         ShowTimerPanel(false);
+        OnMissionComplete();
         AllMissions.missionCompleted();
     }
     public static event Action<Transform, int> rewardForMission = delegate { };

@@ -237,7 +237,8 @@ namespace UnityEngine
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
 				foreach (Component c in go.components.ToList()) DestroyComponent(c, false);
 				go.destroyed = true;
-				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
+				// By reference: a destroyed object equals nothing, so List.Remove would not find it.
+				if (go.transform.parent != null) go.transform.parent.children.RemoveAll(t => ReferenceEquals(t, go.transform));
 				objects.Remove(go);
 			}
 			else if (obj is Component c)
