@@ -9,6 +9,7 @@ public class interfaceController : MonoBehaviour
 
 	public GameObject missionsGrid;
 	public GameObject coinPanel;
+	public GameObject shop;
 	public UILabel timeLabel;
 
 	// The action buttons a mission may need.
@@ -59,6 +60,7 @@ public class interfaceController : MonoBehaviour
 
 	public void ShowShop()
 	{
+		shop.SetActive(true);
 	}
 
 	/// <summary>

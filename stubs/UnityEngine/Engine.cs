@@ -406,7 +406,9 @@ namespace UnityEngine
 		// Forgets every object, timer and saved preference: a fresh start for a test.
 		public static void Reset()
 		{
-			// The last run's objects are gone for good: `if (obj)` is false for them, as after a quit.
+			// The last run's objects are gone for good, as after a quit: their OnDisable and OnDestroy run, and `if (obj)` is false for them.
+			inFrame = false;
+			foreach (GameObject go in Roots()) DestroyNow(go);
 			foreach (GameObject go in objects)
 			{
 				go.destroyed = true;

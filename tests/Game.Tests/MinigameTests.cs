@@ -26,10 +26,13 @@ namespace Game.Tests
 		// HUD, fish, countdown, the in-game menu (no pause on ads, its widgets not built), the cat, the spots, the minigame menu.
 		static readonly string Level = @"+Sound SoundPlayer AudioSource
 +HUD interfaceController
+HUD:interfaceController coinPanel=@HUD/Coins
 +HUD/NoAds check_ads
 +HUD/Error UISprite TweenColor
 +fishes fishesController
++Timer/Label UILabel
 +Timer Timer
+Timer:Timer label=@Timer/Label
 +Cam Camera
 +Spawn/Cat Controller3DExample
 +MG/Panel TweenScale
@@ -88,15 +91,13 @@ TC:naperstkiController ball=@T/Ball winPanel=@TU/Win losePanel=@TU/Lose
 " + string.Concat("LMR".Select((c, i) => $"+T/{c} BoxCollider\ntag T/{c} naperstok\nT/{c}:Transform localPosition={i - 1},0,5\nTC:naperstkiController naperstki[{i}]=@T/{c}\n"));
 
 		static int ads;
-		static MinigameTests() { AMEvents.Ad.Interstitial.Impression += () => ads++; }
 
 		// A session with the scene built, 10 fish and, given a spot, the cat standing in it through the countdown.
 		static Session Start(string scene, string spot = null)
 		{
-			Controller3DExample.alreadyStayedOnThisSpot = false;
-			AllMissions.isMissionActiveNow = false;
-			ads = 0;
 			Session s = new Session();
+			ads = 0;
+			AMEvents.Ad.Interstitial.Impression += () => ads++;
 			s.Run(Scene(scene) + "frame\n" + (scene.Contains("+fishes") ? "call fishes:fishesController.BuyFishes 10\n" : "") + (spot == null ? "" : "trigger stay Spawn/Cat Spots/" + spot + "\nframe 4 1"));
 			return s;
 		}

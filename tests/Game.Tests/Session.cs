@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,31 +18,22 @@ namespace Game.Tests
 		readonly TextWriter console = Console.Out;
 		public readonly CommandHost Host;
 
+		// Every static field of the game and the stand-ins as a fresh process has it, taken before the first test.
+		static readonly Dictionary<FieldInfo, object> firstRun = typeof(menucontrol).Assembly.GetTypes().Concat(typeof(GameObject).Assembly.GetTypes())
+			.Where(t => !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			.Where(f => !f.IsInitOnly && !f.IsLiteral)
+			.ToDictionary(f => f, f => f.GetValue(null));
+
 		public Session()
 		{
+			// The last test's objects go first, saving into its own folder; then the statics are as in a fresh process.
+			Engine.Reset();
+			foreach (KeyValuePair<FieldInfo, object> f in firstRun) f.Key.SetValue(null, f.Value);
 			string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", folder);
 			Console.SetOut(output);
 			Host = new CommandHost();
-			ResetStatics();
-		}
-
-		// The game's static state lives as long as the process; a test starts from a fresh run.
-		static void ResetStatics()
-		{
-			Cats.kostil = false;
-			menucontrol.Launched = false;
-			// The last run's objects never got OnDestroy: drop their handlers from the game's static events as it would have.
-			foreach (Type t in typeof(menucontrol).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				{
-					if (!typeof(Delegate).IsAssignableFrom(f.FieldType) || f.IsInitOnly || f.IsLiteral) continue;
-					Delegate d = (Delegate)f.GetValue(null);
-					if (d == null) continue;
-					foreach (Delegate h in d.GetInvocationList())
-						if (h.Target is UnityEngine.Object o && !o) d = Delegate.Remove(d, h);
-					f.SetValue(null, d);
-				}
 		}
 
 		public string Run(string script)
@@ -67,8 +59,6 @@ namespace Game.Tests
 
 		public void Dispose()
 		{
-			// Ends the scene as a load does, so its objects' OnDestroy and OnDisable undo what they subscribed to.
-			Engine.LoadScene("");
 			Console.SetOut(console);
 		}
 	}

@@ -251,9 +251,9 @@ frame
 		[Fact]
 		public void WithoutAConnectionPurchasesShowTheNoConnectionPanelAndNoInternetButtons()
 		{
-			Application.internetReachabilityOverride = NetworkReachability.NotReachable;
 			using (Session s = new Session())
 			{
+				Application.internetReachabilityOverride = NetworkReachability.NotReachable;
 				Paid(s, Scene + "call Shop:Shop.Buy_1 energy\nframe");
 				Assert.True(Shown("NoNet") && Shown("Btn/NoA") && Shown("Btn/NoB"));
 				Assert.False(Shown("Btn/A") || Shown("Btn/B") || Shown("Btn/C"));
@@ -271,7 +271,8 @@ frame
 			{
 				s.Run(Scene + "new M menucontrol\nnew Go goToShop\ncall Go:goToShop.GoShop");
 				Assert.Equal("currencyShop", Value(s, "M menucontrol.current"));
-				Assert.DoesNotContain("Exception", s.Run("scene 1\nnew HUD interfaceController\nnew Shop Shop\nnew Go goToShop\ncall Go:goToShop.GoShop"));
+				s.Run("scene 1\nnew HUD/Shop\nactive HUD/Shop false\nadd HUD interfaceController\nset HUD:interfaceController.shop @HUD/Shop\nnew Shop Shop\nnew Go goToShop\ncall Go:goToShop.GoShop");
+				Assert.True(Host.CommandHost.Find("HUD/Shop").activeSelf);
 			}
 		}
 	}
