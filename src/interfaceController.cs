@@ -35,15 +35,18 @@ public class interfaceController : MonoBehaviour
 			timeLabel.text = gamecontroller.Instance.timeStr;
 	}
 
+	// Toggles between play and the pause; the win, loss and loading screens stay as they are.
 	public void PauseClick()
 	{
-		// Only a running game pauses; the win, loss and loading screens stay as they are.
-		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
+		if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Pause)
+			NGameMenu.Instance.OnPlayBackButton_Click();
+		else if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal)
 			NGameMenu.Instance.OnPauseButton_Click();
 	}
 
 	public void BackToGame()
 	{
+		// NGameMenu's resume has already brought back the play controls and the time scale.
 	}
 
 	public void ShowCoinPanel(bool show)

@@ -189,7 +189,7 @@ public class InGameMenuTests
 		using Session s = new Session();
 		s.Run(Level());
 		Time.timeScale = 0.5f;
-		s.Run("ad pause\nframe 20\ncall HUD:interfaceController.PauseClick\n" + Call("OnPauseButton_Click") + "ad resume");
+		s.Run("ad pause\nframe 20\n" + Call("OnPauseButton_Click") + "ad resume");
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.Contains("State = Win", s.Run(Call("OnWon") + "key Escape\nframe\ncall HUD:interfaceController.PauseClick\n" + State));
 	}
