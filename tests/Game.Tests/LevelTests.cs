@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// A level: the cat, the NPC's missions, the HUD. Start builds it as level.txt does.
-	public class LevelTests : System.IDisposable
+	public class LevelTests
 	{
 		public const string Cat = "Spawner/Cat(Clone)";
 		const string In = "trigger enter ~ ";
@@ -76,13 +76,9 @@ set GUI:BannerSetup.menuWidget @GUI/Menu
 tag Level gameControl
 " + Each("set Level:gamecontroller.{0}", "menu @GUI|timerPanel @H/Clock|doors @Blockers|npc1 @Npc1|miisionViews[0] @H/List", '|');
 
-		// The level from fresh statics; more (where ~ is the spawned cat) adds to it before the first frame.
+		// The level; more (where ~ is the spawned cat) adds to it before the first frame.
 		public static Session Start(string more = "")
 		{
-			gamecontroller.Instance = null;
-			NGameMenu.Instance = null;
-			Cats.Instance = null;
-			AllMissions.isMissionActiveNow = false;
 			Session s = new Session();
 			Run(s, Scene + more);
 			return s;
@@ -91,12 +87,6 @@ tag Level gameControl
 		static string Run(Session s, string commands)
 		{
 			return s.Run(commands.Replace("~", Cat));
-		}
-
-		// No mission goes on into the next test.
-		public void Dispose()
-		{
-			AllMissions.isMissionActiveNow = false;
 		}
 
 		// Runs the level with more and gives back what it printed.

@@ -112,14 +112,9 @@ frame 30
 
 		static Session Start(string script)
 		{
-			gamecontroller.Instance = null;
-			Hozyain.Krick = false;
-			Hozyain.breackVAZA = false;
-			aboveTapki.isAboveTapki = false;
-			AboveSofa.above = false;
-			AboveSofa.colCast = null;
-			krikbytime.KrikTime = 50f;
 			Session s = new Session();
+			// KrikNull in the level puts the shout's clock back to 0.
+			krikbytime.KrikTime = 50f;
 			s.Run(Level + script);
 			return s;
 		}

@@ -6,19 +6,14 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class ShopTests : IDisposable
+	public class ShopTests
 	{
 		// Purchases need a connection: each test has one unless it takes it away.
-		public ShopTests()
+		static Session Open()
 		{
+			Session s = new Session();
 			Application.internetReachabilityOverride = NetworkReachability.ReachableViaLocalAreaNetwork;
-			AMEvents.Ad.Banner.Enabled = true;
-		}
-
-		public void Dispose()
-		{
-			Application.internetReachabilityOverride = null;
-			Shop.isPaid = false;
+			return s;
 		}
 
 		// The store with its items ("array[i] id [member value]"), filled in while inactive as a scene holds it.
@@ -97,7 +92,7 @@ frame
 		[Fact]
 		public void StoreFillsItemsRestoresKeepsItsFirstInstanceAndExampleAddsGoldOnlyWhenPaid()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				string printed = s.Run(Store("consumables[0] gold value 50", "nonconsumables[0] noads") + "new Example example\nnew Gold visualizer Text\n" +
 					"set Gold:visualizer.id gold\nframe\ncall Example:example.GetInfo gold\ncall S:PELLATORStoreManager.Restore\ncall Example:example.Buy gold\nframe");
@@ -115,7 +110,7 @@ frame
 		[Fact]
 		public void AmazonStoreFillsItemsAndBuysOnlyWhenPaid()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				s.Run(Store("consumables[0] gold", "nonconsumables[0] noads idAmazon amazon.noads"));
 				PELLATORStoreAmazon amazon = new PELLATORStoreAmazon();
@@ -137,7 +132,7 @@ frame
 		[Fact]
 		public void PurchaseInARunIsDeclinedAndGrantsNothing()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				s.Run(Scene + "call Shop/Row:InnAppShopItem.Buy\ncall Shop:Shop.Buy_1 energy\nnew M\nactive M false\nadd M menucontrol\ncall M:menucontrol.NoAds\ncall Shop:Shop.Buy_1 allcats\ncall Shop:Shop.Buy_1 pro\ncall S:PELLATORStoreManager.Restore\nframe 60");
 				Assert.Equal("fish3 3 $0.99", Value(s, "Shop/Row/Name UILabel.text") + " " + Value(s, "Shop/Row/Coins UILabel.text") + " " + Value(s, "Shop/Row/Price UILabel.text"));
@@ -152,7 +147,7 @@ frame
 		[Fact]
 		public void PaidEnergyItemRefillsTheEnergy()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				Paid(s, Scene + "call Energy:EnergyForGame.ShowShop\ncall Shop:Shop.Buy_1 energy\nframe");
 				Assert.Equal("5", Value(s, "Energy/Attempts UILabel.text"));
@@ -163,7 +158,7 @@ frame
 		[Fact]
 		public void PaidFishPackAndMissionRewardFlyInAndAreSaved()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				Paid(s, Scene + "call Shop/Row:InnAppShopItem.Buy\nframe 2");
 				Assert.Equal("0", Value(s, "Fish UILabel.text"));
@@ -177,7 +172,7 @@ frame
 		[Fact]
 		public void PaidNoAdsHidesTheNoAdsButtonAndTheBanner()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				Paid(s, Scene + "new M\nactive M false\nadd M menucontrol\ncall M:menucontrol.NoAds\nframe");
 				Assert.False(Shown("NoAds/Button") || AMEvents.Ad.Banner.Enabled);
@@ -187,7 +182,7 @@ frame
 		[Fact]
 		public void OwnedAllCatsOpenTheCatsAfterARestoreAndWhenTheStoreIsReady()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				Paid(s, Scene + "call Shop:Shop.Buy_1 allcats\ncall S:PELLATORStoreManager.Restore");
 				Assert.True(global::Cats.Instance.cats[1].bought);
@@ -200,7 +195,7 @@ frame
 		[Fact]
 		public void PaidProSetsIsPaidAndHidesWhatPaidPlayersDoNotSee()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				Paid(s, Scene + "call Shop:Shop.Buy_1 pro\nnew P/Button UISprite BoxCollider ControlShopButton\nnew P/Free destoryOnFree\nactive Energy false\nactive Energy true\nframe");
 				Assert.True(Shop.isPaid);
@@ -214,7 +209,7 @@ frame
 		[Fact]
 		public void GetCostShowsTheInAppButtonOnlyUntilPaid()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				s.Run(Cats + "set Cats:Cats.cats[0].innApp 1\nset Cats:Cats.cats[0].price 7\nnew M\nactive M false\nadd M Cats3DMove\nnew C getCost");
 				foreach (string f in "costFish costInnApp costFishBtnAndroid textForFish textForInnapp name age discription".Split(' '))
@@ -234,7 +229,7 @@ frame
 		[Fact]
 		public void BuyButtonsShowWithAConnectionAndGlobBuysThroughTheStore()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				s.Run(Scene + "call Shop:Shop.Buy_1 fish3");
 				Assert.True(Shown("Btn/A") && Shown("Btn/B") && Shown("Btn/C"));
@@ -251,7 +246,7 @@ frame
 		[Fact]
 		public void WithoutAConnectionPurchasesShowTheNoConnectionPanelAndNoInternetButtons()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				Application.internetReachabilityOverride = NetworkReachability.NotReachable;
 				Paid(s, Scene + "call Shop:Shop.Buy_1 energy\nframe");
@@ -267,7 +262,7 @@ frame
 		[Fact]
 		public void GoShopOpensTheCurrencyShopInTheMenuAndTheInterfaceShopInALevel()
 		{
-			using (Session s = new Session())
+			using (Session s = Open())
 			{
 				s.Run(Scene + "new M menucontrol\nnew Go goToShop\ncall Go:goToShop.GoShop");
 				Assert.Equal("currencyShop", Value(s, "M menucontrol.current"));
