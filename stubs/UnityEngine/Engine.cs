@@ -237,8 +237,7 @@ namespace UnityEngine
 				foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
 				foreach (Component c in go.components.ToList()) DestroyComponent(c, false);
 				go.destroyed = true;
-				// By reference: a destroyed Transform no longer equals itself.
-				if (go.transform.parent != null) go.transform.parent.children.RemoveAll(t => ReferenceEquals(t, go.transform));
+				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 				objects.Remove(go);
 			}
 			else if (obj is Component c)
@@ -407,13 +406,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			// The last run's objects are gone for good, as after a quit: their OnDisable and OnDestroy run, and `if (obj)` is false for them.
-			inFrame = false;
 			foreach (GameObject go in Roots()) DestroyNow(go);
-			foreach (GameObject go in objects)
-			{
-				go.destroyed = true;
-				foreach (Component c in go.components) c.destroyed = true;
-			}
 			objects.Clear();
 			invocations.Clear();
 			routines.Clear();

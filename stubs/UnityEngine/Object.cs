@@ -40,10 +40,10 @@ namespace UnityEngine
 			return !(x == y);
 		}
 
+		// The same object, destroyed or not; null only for a destroyed one (collections find destroyed objects too).
 		public override bool Equals(object other)
 		{
-			Object o = other as Object;
-			return (other == null || o != null) && this == o;
+			return other == null ? destroyed : ReferenceEquals(this, other);
 		}
 
 		public override int GetHashCode()
