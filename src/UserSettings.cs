@@ -25,9 +25,7 @@ public static class UserSettings
 			if (value == MusicEnabled)
 				return;
 			PlayerPrefs.SetInt(MusicEnabledKey, value ? 1 : 0);
-			PlayerPrefs.Save();
-			if (MusicChanged != null)
-				MusicChanged();
+			Saved(MusicChanged);
 		}
 	}
 
@@ -39,9 +37,7 @@ public static class UserSettings
 			if (value == SoundEnabled)
 				return;
 			PlayerPrefs.SetInt(SoundEnabledKey, value ? 1 : 0);
-			PlayerPrefs.Save();
-			if (SoundChanged != null)
-				SoundChanged();
+			Saved(SoundChanged);
 		}
 	}
 
@@ -53,9 +49,7 @@ public static class UserSettings
 			if (value == MusicVolume)
 				return;
 			PlayerPrefs.SetFloat(MusicVolumeKey, value);
-			PlayerPrefs.Save();
-			if (MusicVolumeChanged != null)
-				MusicVolumeChanged();
+			Saved(MusicVolumeChanged);
 		}
 	}
 
@@ -67,9 +61,15 @@ public static class UserSettings
 			if (value == SoundVolume)
 				return;
 			PlayerPrefs.SetFloat(SoundVolumeKey, value);
-			PlayerPrefs.Save();
-			if (SoundVolumeChanged != null)
-				SoundVolumeChanged();
+			Saved(SoundVolumeChanged);
 		}
+	}
+
+	// Kept at once, and told to the listeners.
+	static void Saved(Action changed)
+	{
+		PlayerPrefs.Save();
+		if (changed != null)
+			changed();
 	}
 }

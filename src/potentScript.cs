@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Helpers over a transform's direct children.
@@ -19,14 +18,7 @@ public static class potentScript
 	/// </summary>
 	public static Transform[] GetChildren(Transform parent, string name)
 	{
-		List<Transform> children = new List<Transform>();
-		for (int i = 0; i < parent.childCount; i++)
-		{
-			Transform child = parent.GetChild(i);
-			if (child.name == name)
-				children.Add(child);
-		}
-		return children.ToArray();
+		return System.Array.FindAll(GetChildren(parent), child => child.name == name);
 	}
 
 	/// <summary>
