@@ -1,4 +1,4 @@
-// Stand-in for Unity's script attributes (UnityEngine): Header, Range, HideInInspector, ContextMenu, RequireComponent, ExecuteInEditMode, SerializeField; they only carry their arguments.
+// Stand-in for Unity's script attributes (UnityEngine): Header, Range, HideInInspector, ContextMenu, RequireComponent, ExecuteInEditMode; they only carry their arguments.
 using System;
 
 namespace UnityEngine
@@ -39,11 +39,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public class ExecuteInEditMode : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class SerializeField : Attribute
 	{
 	}
 }
