@@ -10,9 +10,9 @@ public class NMenu : MonoBehaviour
 	public static NMenu Instance;
 
 	/// <summary>
-	/// When set, NGameMenu offers the next scene in the build list as the next level.
+	/// On by default: NGameMenu offers the next scene in the build list as the next level.
 	/// </summary>
-	public static bool AutoUnlock;
+	public static bool AutoUnlock = true;
 
 	public event Action OnInitComplete;
 

@@ -43,6 +43,7 @@ public class next_level_tutor : MonoBehaviour
 		gamecontroller.Instance.menu.transform.GetChild(3).gameObject.SetActive(false);
 		gamecontroller.Instance.ShowTimerPanel(false);
 		AllMissions.isMissionActiveNow = false;
+		NGameMenu.Instance.OnPlayBackButton_Click();
 	}
 
 	// Token: 0x06001B18 RID: 6936 RVA: 0x0001207D File Offset: 0x0001027D

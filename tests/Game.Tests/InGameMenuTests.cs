@@ -88,14 +88,15 @@ public class InGameMenuTests
 	public void NextLevelTutorButtons()
 	{
 		using Session s = new Session();
-		string printed = s.Run(Level() + EndPanel + Call("OnWon") + "active V/Game false\ncall V/End:next_level_tutor.continueGame\nframe 70\nprint V");
+		string printed = s.Run(Level() + EndPanel + Call("OnWon") + "active V/Game false\ncall V/End:next_level_tutor.continueGame\nframe 70\nprint V\n" + State);
+		Assert.Contains("State = Normal", printed);
 		Assert.Contains("  Game\n    Timer (inactive)", printed);
 		Assert.Contains("  End (inactive)", printed);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Contains("UNLOCKING 2", s.Run("call V/End:next_level_tutor.next_Level"));
 		Assert.Equal(2, PlayerPrefs.GetInt("opened_level"));
 		Assert.Equal(menucontrol.next_menu.selectLevel, menucontrol.NextLevel);
-		Assert.Contains("scene 4 loaded", s.Run(Level() + EndPanel + "set UI:NGameMenu.NextLevel 4\ncall V/End:next_level_tutor.realNextLevel"));
+		Assert.Contains("scene 4 loaded", s.Run(Level() + EndPanel + "call V/End:next_level_tutor.realNextLevel"));
 		Assert.Contains("scene menu loaded", s.Run(Level() + EndPanel + "call V/End:next_level_tutor.next"));
 		Assert.Equal(menucontrol.next_menu.nothing, menucontrol.NextLevel);
 	}
