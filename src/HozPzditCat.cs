@@ -4,6 +4,7 @@ public class HozPzditCat : MonoBehaviour
 {
     public GameObject cat;    
     private float distanceToCat;
+    private bool scolded;
 
     void Start()
     {
@@ -14,5 +15,13 @@ public class HozPzditCat : MonoBehaviour
     void Update()
     {
         distanceToCat = Vector3.Distance(transform.position, cat.transform.position);
+        // The angry owner who reaches the cat takes its points, once per shout.
+        if (!Hozyain.Krick)
+            scolded = false;
+        else if (!scolded && distanceToCat < 1f)
+        {
+            scolded = true;
+            Hozyain.instance.Pizdit();
+        }
     }
 }

@@ -82,6 +82,7 @@ public class enableOnTapki : MonoBehaviour {
         gamecontroller.Instance.Nassal();
         animation_script.Instance.Ssat();
         go = true;
+        col.enabled = false;
         // Emptying the fill, together with go, starts the recharge handled in Update.
         spr.fillAmount = 0;
         yield return new WaitForSeconds(duration);

@@ -93,8 +93,8 @@ public class interfaceController : MonoBehaviour
 
 	public void Drat()
 	{
-		// A sofa already torn is not scratched again.
-		if (!gamecontroller.Instance.IsPodrano())
+		// A sofa already torn, or one whose scratch is still pending, is not scratched again.
+		if (!gamecontroller.Instance.IsPodrano() && !gamecontroller.Instance.IsInvoking("Podrano"))
 			gamecontroller.Instance.DratMebel();
 	}
 

@@ -146,6 +146,7 @@ public class switchtarget : MonoBehaviour {
 		if (timer <= 5 && inHome)
         {
 			en.target = home;
+			inHome = false;
             PlayerPrefsHelper.SetInt(PlayerPrefsHelper.GetString("Name", string.Empty) + "_exits",
                                      PlayerPrefsHelper.GetInt(PlayerPrefsHelper.GetString("Name", string.Empty) + "_exits", 0) + 1);
         }

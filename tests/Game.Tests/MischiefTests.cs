@@ -192,7 +192,10 @@ frame 30
 			using (Session s = Start(Slippers + "frame 300\nkey C\nframe"))
 			{
 				Assert.Equal("1", GC(s, "pipiInTapki"));
-				s.Run("frame 300\nkey C\nframe");
+				Assert.Equal("False", Get(s, "L/HUD/Pee BoxCollider.enabled"));
+				s.Run("frame 300");
+				Assert.Equal("True", Get(s, "L/HUD/Pee BoxCollider.enabled"));
+				s.Run("key C\nframe");
 				Assert.Equal("2", GC(s, "pipiInTapki"));
 				s.Run("trigger exit L/Slippers L/Cat\nframe");
 				Assert.Contains("Pee [UISprite (disabled)", s.Run("print L/HUD/Pee"));
@@ -225,7 +228,7 @@ frame 30
 		[Fact]
 		public void ATornSofaCountsOnceAndTheButtonHidesOffIt()
 		{
-			using (Session s = Start(Sofa + "key R\nframe 200\nkey R\nframe 200"))
+			using (Session s = Start(Sofa + "key R\nframe 30\nkey R\nframe 200\nkey R\nframe 200"))
 			{
 				Assert.Equal("1", GC(s, "podranoDivanov"));
 				s.Run("trigger exit L/Sofa L/Cat\nframe");
@@ -236,19 +239,19 @@ frame 30
 		[Fact]
 		public void OwnerIdlesAtWayspotsShoutsAndFollowsTheCatAndTakesPoints()
 		{
-			using (Session s = Start(Owner + "frame 120"))
+			using (Session s = Start(Owner + Vase("Vase2") + "frame 120"))
 			{
 				Assert.Contains(Get(s, "L/Owner Transform.position"), new[] { "(4.0, 0.0, 0.0)", "(-4.0, 0.0, 0.0)" });
 				Assert.True(Bool("L/Owner", "idle"));
-				s.Run("trigger enter L/Vase L/Cat\nframe 60");
+				s.Run("set L/GC:gamecontroller.score_count 5\ntrigger enter L/Vase L/Cat\nframe 60");
 				Assert.True(Hozyain.Krick);
 				Assert.False(Bool("L/Owner", "idle"));
 				Assert.True(CommandHost.Find("L/Owner").transform.position.z > 2f);
 				s.Run("frame 300");
 				Assert.False(Hozyain.Krick);
-				s.Run("set L/GC:gamecontroller.score_count 5\ncall L/Owner:Hozyain.Pizdit");
+				// He reached the cat during the shout and scolded it once; a later shout takes points again.
 				Assert.Equal("2", GC(s, "score_count"));
-				s.Run("call L/Owner:Hozyain.Pizdit");
+				s.Run("trigger enter L/Vase2 L/Cat\nframe 120");
 				Assert.Equal("0", GC(s, "score_count"));
 				Assert.DoesNotContain("Exception", s.Output);
 			}
@@ -301,7 +304,7 @@ frame 30
 		[Fact]
 		public void CatNearbyStartsATimedChaseNotWhileTheDogBites()
 		{
-			using (Session s = Start(Dog + "set L/Cat:Transform.position 0,0,3\ntrigger enter AI/Mouth L/Cat\nframe\ntrigger stay AI L/Cat\nframe"))
+			using (Session s = Start(Dog + Owner + "set L/Cat:Transform.position 0,0,3\ntrigger enter AI/Mouth L/Cat\nframe\ntrigger stay AI L/Cat\nframe"))
 			{
 				Assert.Equal("Home", Get(s, "AI enemy.target"));
 				s.Run("trigger exit AI/Mouth L/Cat\nframe 95\ntrigger stay AI L/Cat\nframe");
@@ -314,6 +317,9 @@ frame 30
 				s.Run("frame 60");
 				Assert.Equal("sleep", Get(s, "AI switchtarget.State"));
 				Assert.Equal("True", Get(s, "AI BoxCollider.enabled"));
+				Assert.Equal(1, PlayerPrefs.GetInt("_exits"));
+				s.Run("trigger enter L/Vase L/Cat\nframe 2");
+				Assert.Equal("Cat", Get(s, "AI enemy.target"));
 			}
 		}
 	}
