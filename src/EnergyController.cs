@@ -363,9 +363,10 @@ public class EnergyForGame : MonoBehaviour
     /// </summary>
     public void BuyEnergy()
     {
-        // The attempts check runs first, so no fish are spent at full energy. BuyCat costs 10
-        // fish; when short it shows the error and opens the currency shop itself.
-        if (GetCountAttempts() < DEFF_ATTEMPT_COUNT && fishesController.Instance.BuyCat(10))
+        // The attempts check runs first, so no fish are spent at full energy. BuyCat charges the
+        // price the confirm dialog shows; when short it shows the error and opens the currency
+        // shop itself.
+        if (GetCountAttempts() < DEFF_ATTEMPT_COUNT && fishesController.Instance.BuyCat((DEFF_ATTEMPT_COUNT - GetCountAttempts()) * ENEGRY_PRICE))
         {
             SetEnergy(DEFF_VALUE_ENERGY);
             HideShop();

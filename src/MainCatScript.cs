@@ -153,6 +153,8 @@ public class MainCatScript : MonoBehaviour
         mobU = false;
         win = false;
         lose = false;
+        death = false;
+        musicWin = false;
 
         fase1 = false;
 		fase2 = false;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The background music. Volume goes onto its AudioSource; Pause and Resume stop and restart it.
+/// The background music. Volume, a level over the player's music volume, goes onto its
+/// AudioSource; Pause and Resume stop and restart it.
 /// </summary>
 public class MusicPlayer : MonoBehaviour
 {
@@ -18,7 +19,7 @@ public class MusicPlayer : MonoBehaviour
 		{
 			volume = value;
 			if (source)
-				source.volume = value;
+				source.volume = value * UserSettings.MusicVolume;
 		}
 	}
 

@@ -72,6 +72,8 @@ public class mapController : MonoBehaviour
 				lvl3Ramka.SetActive(true);
 				lvl2Locked.SetActive(false);
 				lvl2Ramka.SetActive(true);
+				lvl1Ramka.GetComponent<TweenAlpha>().enabled = false;
+				lvl1Ramka.GetComponent<UITexture>().alpha = 1;
 				lvl2Ramka.GetComponent<TweenAlpha>().enabled = false;
 				lvl2Ramka.GetComponent<UITexture>().alpha = 1;
 				OnAllLevelsUnlocked();

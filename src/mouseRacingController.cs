@@ -122,9 +122,9 @@ public class mouseRacingController : MonoBehaviour {
     public void startRace() {
         Cursor.visible = false;
         Cursor.lockState = CursorLockMode.Locked;
+        Init();
         music.Play();
         Debug.LogError(" IS PLAING " + music.isPlaying);
-        Init();
 
         mouseRacing.SetActive(true);
         StartCoroutine(Countdown());

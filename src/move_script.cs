@@ -76,8 +76,9 @@ public class move_script : MonoBehaviour
 
         if (isgrounded)
         {
-            // moveVertical and moveHorizontal are never assigned in this class, so they stay at
-            // zero here.
+            // The input the cat moves by: the joystick, or the keys while it is still.
+            moveHorizontal = controller.movement.x;
+            moveVertical = controller.movement.z;
             if (moveVertical != 0 || moveHorizontal != 0)
             {
                 anim.SetBool("Move", true);

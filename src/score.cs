@@ -90,6 +90,11 @@ public class score : MonoBehaviour
         if (resultScore < gamecontroller.Instance.score_count)
         {
             resultScore += (int)System.Math.Floor(n);
+            // A large step can overshoot, so clamp before the label and the thresholds.
+            if (resultScore > gamecontroller.Instance.score_count)
+            {
+                resultScore = (int)gamecontroller.Instance.score_count;
+            }
             result_score.text = resultScore.ToString();
             // Thresholds 25, 75, 100, 175 and 250 each hide a star and enable its sound object; a
             // final 180 hides the first four.
@@ -118,11 +123,6 @@ public class score : MonoBehaviour
                 stars[4].SetActive(false);
                 sounds[4].SetActive(true);
             }
-        }
-        // A large step can overshoot, so clamp before the end check.
-        if (resultScore > gamecontroller.Instance.score_count)
-        {
-            resultScore = (int)gamecontroller.Instance.score_count;
         }
         // end_500 keeps the payout block to a single run; a score of 0 reaches it on the first
         // frame.

@@ -113,17 +113,17 @@ frame 2
 		{
 			using (Session s = Start())
 			{
-				SaveEnergy(0.1f, 1);
+				SaveEnergy(0.25f, 1);
 				s.Run(EnergyMenu);
-				Assert.Equal("0", Value(s, "M/E/Label", "UILabel.text"));
+				Assert.Equal("1", Value(s, "M/E/Label", "UILabel.text"));
 				s.Run("call M/menucontrol:menucontrol.SetConfurmWindowEnergy\nclick M/Confirm/Buy");
-				Assert.Equal("0", Value(s, "M/E/Label", "UILabel.text"));
-				Assert.Equal("Buy 5 attempts for 10 fish?", Value(s, "M/Confirm/Text", "UILabel.text"));
+				Assert.Equal("1", Value(s, "M/E/Label", "UILabel.text"));
+				Assert.Equal("Buy 4 attempts for 8 fish?", Value(s, "M/Confirm/Text", "UILabel.text"));
 				s.Run("call M/Fishes:fishesController.BuyFishes 25\ncall M/menucontrol:menucontrol.SetConfurmWindowEnergy\nclick M/Confirm/Buy\nframe");
 				Assert.Equal("5", Value(s, "M/E/Label", "UILabel.text"));
-				Assert.Equal(15, PlayerPrefs.GetInt("currency"));
+				Assert.Equal(17, PlayerPrefs.GetInt("currency"));
 				s.Run("call M/E:EnergyForGame.BuyEnergy");
-				Assert.Equal(15, PlayerPrefs.GetInt("currency"));
+				Assert.Equal(17, PlayerPrefs.GetInt("currency"));
 				Shop.isPaid = true;
 				s.Run("active M/E false\nactive M/E true");
 				Shop.isPaid = false;
@@ -201,6 +201,10 @@ set M/Map:mapController.lvl3Locked @M/Map/L3
 active M/Map true");
 				string map = s.Run("print M/Map");
 				foreach (string shown in new[] { "R1 [", "R2 [", "R3 (inactive)", "L2 (inactive)", "L3\n" })
+					Assert.Contains(shown, map);
+				PlayerPrefs.SetInt("opened_level", 3);
+				map = s.Run("active M/Map false\nset M/Map/R1:TweenAlpha.enabled true\nactive M/Map true\nprint M/Map");
+				foreach (string shown in new[] { "R1 [UITexture {fillAmount=1, alpha=1}, TweenAlpha (disabled)]", "R3 [", "L3 (inactive)" })
 					Assert.Contains(shown, map);
 				Assert.Contains("scene 4 loaded", s.Run("call M/menucontrol:menucontrol.LoadSecondLevel"));
 				Assert.Contains("scene outside loaded", s.Run(EnergyMenu + "call M/menucontrol:menucontrol.LoadThirdLevel"));

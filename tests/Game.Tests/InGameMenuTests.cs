@@ -27,11 +27,14 @@ public class InGameMenuTests
 	public void PauseAndResumeSetTheTimeScale()
 	{
 		using Session s = new Session();
-		s.Run(Level());
+		UserSettings.MusicVolume = 0.3f;
+		s.Run(Level() + "new Music AudioSource MusicPlayer\n");
 		Assert.Contains("State = Pause", s.Run("key Escape\nframe\n" + State));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("State = Normal", s.Run("key Escape\nframe\n" + State));
 		Assert.Equal(1f, Time.timeScale);
+		// The music plays on at the player's volume.
+		Assert.Contains("volume = 0.3", s.Run("print Music AudioSource.volume"));
 		Assert.Contains("  winLabel\n", s.Run(Call("OnWon") + "print W"));
 		Assert.Equal(0.6f, Time.timeScale);
 		Assert.Contains("  lossLabel\n", s.Run(Call("OnLost") + "print W"));
@@ -126,13 +129,13 @@ public class InGameMenuTests
 		PlayerPrefs.SetString("Name", "Murka");
 		PlayerPrefs.SetInt("Murka", 10);
 		PlayerPrefs.SetInt("Selected", 2);
-		string printed = s.Run(Result("4", 180) + "print S");
-		Assert.Contains("Result [UILabel {text=\"180\"", printed);
-		Assert.Contains("  Star3 (inactive)\n  Sound3\n  Star4\n", printed);
+		string printed = s.Run(Result("4", 170) + "print S");
+		Assert.Contains("Result [UILabel {text=\"170\"", printed);
+		Assert.Contains("  Star2 (inactive)\n  Sound2\n  Star3\n", printed);
 		Assert.Contains("  Cat1 (inactive)\n  Cat2\n  Cat3 (inactive)", printed);
-		Assert.Equal(14, PlayerPrefs.GetInt("Murka"));
+		Assert.Equal(13, PlayerPrefs.GetInt("Murka"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Murka_opened_level"));
-		Assert.Equal(180, PlayerPrefs.GetInt("Murka_bestscore"));
+		Assert.Equal(170, PlayerPrefs.GetInt("Murka_bestscore"));
 		Assert.Contains("text = 1:15", s.Run("new T time_result\nset T:time_result.game_time @T/Game:UILabel\nset T:time_result.result_time @T/Result:UILabel\nset T/Game:UILabel.text 1:15\nframe\nprint T/Result UILabel.text"));
 		printed = s.Run("new E enableStars\nset E:enableStars.LeftStar @E/L:UITexture\nset E:enableStars.CenterStar @E/C:UITexture\nset E:enableStars.RightStar @E/R:UITexture\ncall E:enableStars.EnableStars 2\nprint E");
 		Assert.Contains("alpha=256}]\n  R [UITexture {fillAmount=1, alpha=220}]", printed);
@@ -178,10 +181,15 @@ public class InGameMenuTests
 		Assert.Equal(menucontrol.next_menu.nothing, menucontrol.NextLevel);
 		krikbytime.KrikTime = 50f;
 		PlayerPrefs.SetInt("CurLevel", 2);
-		string printed = s.Run(Tutorial + "new Skip closeOnGame\nnew Hint oneTimeTutor\nnew Shout KrikNull\nframe\nprint Skip\nprint Hint");
+		string hint = "new Hint oneTimeTutor\nset Hint:oneTimeTutor.key hint_jump\nset Hint:oneTimeTutor.keyKode Space\n";
+		string printed = s.Run(Tutorial + "new Skip closeOnGame\n" + hint + "new Shout KrikNull\nframe 60\nprint Skip\nprint Hint");
 		Assert.Contains("Skip (inactive)", printed);
-		Assert.Contains("Hint (inactive)", printed);
+		Assert.Contains("Hint [oneTimeTutor]", printed);
 		Assert.Equal(0f, krikbytime.KrikTime);
+		// A hint hides on its key or after 5 s, and shows once per player.
+		Assert.Contains("Hint (inactive)", s.Run("key Space\nframe\nprint Hint"));
+		Assert.Contains("Hint (inactive)", s.Run(Tutorial + hint + "frame\nprint Hint"));
+		Assert.Contains("Hint (inactive)", s.Run(Tutorial + hint.Replace("jump", "run") + "frame 310\nprint Hint"));
 	}
 
 	[Fact]

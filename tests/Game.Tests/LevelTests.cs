@@ -113,9 +113,9 @@ tag Level gameControl
 			string j = "H/Jump jumping.";
 			Has(Play("new Cats Cats\nset Cats:Cats.cats null\n" + Each("set Cats:Cats.cats[{1}].mat.name {0}", "Murka Barsik") + Each("new {0}\ntag {0} {0}", "jump batut")
 				+ "frame\nhold D\nframe 60\n" + P("~/Cocoon SkinnedMeshRenderer.material;Camera vThirdPersonCamera.target;Level gamecontroller.currentCat;~ move_script.state")
-				+ "release D\nhold W\nframe 60\nrelease W\nframe\n" + P("~ Transform.position;~/Cocoon Transform.forward;~ move_script.state;~ move_script.isgrounded")
+				+ "release D\nhold W\nframe 60\n" + P("~/Cocoon Animator.Parameters") + "release W\nframe\n" + P("~ Transform.position;~/Cocoon Transform.forward;~ move_script.state;~ move_script.isgrounded")
 				+ In + "jump\n" + P(j + "jumping_bool") + "trigger exit ~ jump\ntrigger stay ~ batut\n" + P(j + "jumping_bool;" + j + "batut_jump") + "frame 70\n" + P(j + "batut_jump")),
-				"material = Murka", "target = Cat(Clone)", "currentCat = Cat(Clone)", "state = walk", "(1.6, 0.0, 1.6)", "(0.0, 0.0, 1.0)", "state = stay", "isgrounded = True",
+				"material = Murka", "target = Cat(Clone)", "currentCat = Cat(Clone)", "state = walk", "{Move=True}", "(1.6, 0.0, 1.6)", "(0.0, 0.0, 1.0)", "state = stay", "isgrounded = True",
 				"= True\n" + j + "jumping_bool = False\n" + j + "batut_jump = True\n" + j + "batut_jump = False");
 		}
 

@@ -65,7 +65,8 @@ B/Cat:MainCatScript Enemy=@B/Enemy:EnemyCat EnemyLivesIcon=@BN/Icon:EnemyCatIcon
 B/Cat:MainCatScript Claw=@BN/Claw:Button ClawImage=@BN/ClawImage:Image LivesIcon=@BN/Lives EnergyIcon=@BN/Energy FallDown EndRun Up PussyPaws *=@B/*
 B/Cat:MainCatScript Arrow LeftHand RightHand LeftHandButton RightHandButton Yuppi cut *=@BN/*
 B/Cat:MainCatScript LiveValue LiveStartValue EnergyValue EnergyStartValue ForceStartValue *=@BN/*:UILabel
-B/Cat:MainCatScript MyAudio PreFightMusic FightMusic AttackAudio ClawsAudio RunAudio HissAudio GongAudio WinMusicAudio LossMusicAudio *=@B/Sound:AudioSource
+B/Cat:MainCatScript MyAudio PreFightMusic FightMusic AttackAudio ClawsAudio RunAudio HissAudio GongAudio *=@B/Sound:AudioSource
+B/Cat:MainCatScript WinMusicAudio LossMusicAudio *=@B/*:AudioSource
 B/EndRun:Transform position=0,0,4
 B/Up:Transform position=0,0.5,4
 B/Cat:StartRunScript EndRun=@B/EndRun
@@ -156,8 +157,8 @@ TC:naperstkiController ball=@T/Ball winPanel=@TU/Win losePanel=@TU/Lose
 				Assert.Equal("85", C<UILabel>("BN/Icon/Value").text);
 				s.Run(Paws + "frame 130");
 				Assert.True(On("BU/Win") && On("HUD/NoAds") && Fish == 12 && MainCatScript.instance.energy < 20f);
-				s.Run("call BC:catBattleController.Restart\nframe 130\nkey W\nframe 300\n" + Paws + "frame 130");
-				Assert.True(On("BU/Win") && Fish == 12);
+				s.Run("call B/WinMusicAudio:AudioSource.Stop\ncall BC:catBattleController.Restart\nframe 130\nkey W\nframe 300\n" + Paws + "frame 130");
+				Assert.True(On("BU/Win") && Fish == 12 && C<AudioSource>("B/WinMusicAudio").isPlaying);
 				s.Run("call BC:catBattleController.ReturnToGame\nframe 130");
 				Assert.True(On("Spawn") && PlayerPrefs.GetInt("CatNumber") == 1);
 				// The next battle: enemy 1; the cat only waits and the enemy's hits kill it.
@@ -168,6 +169,9 @@ TC:naperstkiController ball=@T/Ball winPanel=@TU/Win losePanel=@TU/Lose
 				Assert.True(On("BU/Lose") && ads == 1);
 				s.Run("call BC:catBattleController.Restart");
 				Assert.True(On("MG/Panel"));
+				// The next battle starts without the loss jingle.
+				s.Run("call B/LossMusicAudio:AudioSource.Stop\nkey Return\nframe 130");
+				Assert.False(C<AudioSource>("B/LossMusicAudio").isPlaying);
 			}
 		}
 
@@ -179,7 +183,7 @@ TC:naperstkiController ball=@T/Ball winPanel=@TU/Win losePanel=@TU/Lose
 				s.Run("key A\nframe\nkey A\nframe");
 				Assert.True(C<SmoothFollow>("R/Cam").target.name == "spyro" && !On("MG/Prev"));
 				s.Run("key D\nframe\ncall RC:mouseRacingController.RightArrow\nseed 1\nkey Return\nframe 62");
-				Assert.True(mouseRacingController.instance.choosedMouseName == "pinky" && !On("MG/Next"));
+				Assert.True(mouseRacingController.instance.choosedMouseName == "pinky" && !On("MG/Next") && C<AudioSource>("R/Music").isPlaying);
 				Assert.Equal("3", C<Text>("RU/Count").text);
 				s.Run("frame 120");
 				Assert.Equal("1", C<Text>("RU/Count").text);
