@@ -15,36 +15,36 @@ public class enableStars : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Values 1–3 light that many stars from the left with the 256 color and tint the rest 150/220;
+	/// Values 1–3 light that many stars from the left in full white and tint the rest 150/220 of 255;
 	/// any other value, including 0, disables all three.
 	/// </summary>
 	public void EnableStars (int i){
 		switch (i) {
 			case 1:{
 				LeftStar.enabled = true;
-				LeftStar.color = new Color (256f, 256f, 256f, 256f);
+				LeftStar.color = new Color32 (255, 255, 255, 255);
 				CenterStar.enabled = true;
-				CenterStar.color = new Color (150f, 150f, 150f, 220f);
+				CenterStar.color = new Color32 (150, 150, 150, 220);
 				RightStar.enabled = true;
-				RightStar.color = new Color (150f, 150f, 150f, 220f);
+				RightStar.color = new Color32 (150, 150, 150, 220);
 				break;
 			}
 			case 2:{
 				LeftStar.enabled = true;
-				LeftStar.color = new Color (256f, 256f, 256f, 256f);
+				LeftStar.color = new Color32 (255, 255, 255, 255);
 				CenterStar.enabled = true;
-				CenterStar.color = new Color (256f, 256f, 256f, 256f);
+				CenterStar.color = new Color32 (255, 255, 255, 255);
 				RightStar.enabled = true;
-				RightStar.color = new Color (150f, 150f, 150f, 220f);
+				RightStar.color = new Color32 (150, 150, 150, 220);
 				break;
 			}
 			case 3:{
 				LeftStar.enabled = true;
-				LeftStar.color = new Color (256f, 256f, 256f, 256f);
+				LeftStar.color = new Color32 (255, 255, 255, 255);
 				CenterStar.enabled = true;
-				CenterStar.color = new Color (256f, 256f, 256f, 256f);
+				CenterStar.color = new Color32 (255, 255, 255, 255);
 				RightStar.enabled = true;
-				RightStar.color = new Color (256f, 256f, 256f, 256f);
+				RightStar.color = new Color32 (255, 255, 255, 255);
 				break;
 			}
 			default:{

@@ -78,6 +78,7 @@ public class enableCheese : MonoBehaviour
         go2 = true;
         // Skips the active phase and goes straight to the visible gray cooldown.
         graySpr.enabled = true;
+        graySpr.fillAmount = 1;
         spr.fillAmount = 1;
 
     }

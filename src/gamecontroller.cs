@@ -485,9 +485,7 @@ public class gamecontroller : MonoBehaviour
     {
         if (Application.loadedLevelName != "outside")
         { 
-            // The fallback here is 1 while CurrentLevel's fallback is 0, so an unset key becomes 2
-            // here.
-            PlayerPrefs.SetInt("CurLevel", PlayerPrefs.GetInt("CurLevel", 1) + 1);
+            PlayerPrefs.SetInt("CurLevel", PlayerPrefs.GetInt("CurLevel", 0) + 1);
         } else {
             minigameController.instance.startMissionsZonesActive(true);
 

@@ -138,7 +138,7 @@ public class InGameMenuTests
 		Assert.Equal(170, PlayerPrefs.GetInt("Murka_bestscore"));
 		Assert.Contains("text = 1:15", s.Run("new T time_result\nset T:time_result.game_time @T/Game:UILabel\nset T:time_result.result_time @T/Result:UILabel\nset T/Game:UILabel.text 1:15\nframe\nprint T/Result UILabel.text"));
 		printed = s.Run("new E enableStars\nset E:enableStars.LeftStar @E/L:UITexture\nset E:enableStars.CenterStar @E/C:UITexture\nset E:enableStars.RightStar @E/R:UITexture\ncall E:enableStars.EnableStars 2\nprint E");
-		Assert.Contains("alpha=256}]\n  R [UITexture {fillAmount=1, alpha=220}]", printed);
+		Assert.Contains("C [UITexture {fillAmount=1, alpha=1}]\n  R [UITexture {fillAmount=1, alpha=0.8627451}]", printed);
 		Assert.Contains("R [UITexture (disabled)", s.Run("call E:enableStars.EnableStars 0\nprint E"));
 	}
 

@@ -148,7 +148,7 @@ tag Level gameControl
 			Assert.Equal(3, shown.Split("Fish(Clone) [item]").Length - 1);
 			Has(shown, "text = 3\n", "Progress [UILabel {text=\"0/1\"", "text=\"0/3\"", "text=\"1:29\"", "REWARD FOR MISSION!", "winLabel\n",
 				"List (inactive)", "text=\"1/1\"", "Coins (inactive)", "\"x 3\"", "Note [MissionsNotify]\n    Fish [UISprite {",
-				"enabled = True", "Fish1_stars_count = 3\n", "1Npc1_mission = 1\n", "1Completed = 1\n", "fishes = 3\n", "CurLevel = 2\n");
+				"enabled = True", "Fish1_stars_count = 3\n", "1Npc1_mission = 1\n", "1Completed = 1\n", "fishes = 3\n", "CurLevel = 1\n");
 			Assert.Equal("Vases1", GameObject.Find("Npc1").GetComponent<Npc>().GetMissionFromNpc().Name);
 		}
 

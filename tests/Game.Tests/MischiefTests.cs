@@ -170,6 +170,9 @@ frame 30
 				Assert.Equal("True", Get(s, "L/HUD/Cheese BoxCollider.enabled"));
 				s.Run("key E\nframe");
 				Assert.Equal("2", GC(s, "useCheese"));
+				// A mouse mission's start refills the button while this cheese lies; when it goes, the cooldown starts full.
+				s.Run("frame 300\nset L/HUD/Cheese:UISprite.fillAmount 1\nframe 320\nkey E\nframe");
+				Assert.Equal("2", GC(s, "useCheese"));
 			}
 		}
 
