@@ -246,7 +246,7 @@ public class MainCatScript : MonoBehaviour
             Arrow.SetActive(false);
             Anim.SetTrigger("Swipe");
             PreFightMusic.Stop();
-            if(!FightMusic.isPlaying)
+            if(!FightMusic.isPlaying && !end)
                 FightMusic.Play();
             MyAudio.Stop();
             if(!fase1)
@@ -306,7 +306,7 @@ public class MainCatScript : MonoBehaviour
 
 		if(energy >= energyForClaw && ClawImage.color != EnabledColor)
 		{
-			ClawImage.color = new Color(255,255,255,1);
+			ClawImage.color = EnabledColor;
 			isClawsPossible = true;
 		}
 
@@ -368,7 +368,7 @@ public class MainCatScript : MonoBehaviour
 
 		EnergyValue.text = "" + a;
 
-		if(isYuppi)
+		if(isYuppi && !IsInvoking("YuppiOff"))
 		{
 			Invoke("YuppiOff",1);
 		}
@@ -467,10 +467,9 @@ public class MainCatScript : MonoBehaviour
 
 	public void AtackClaw()
 	{
-        ClawsAudio.Play();
-
         if (NGameMenu.Instance.State == NGameMenu.NGameMenuState.Normal && isClawsPossible)
 		{
+            ClawsAudio.Play();
 			if(isClawsActive)
 			{
 				Anim.SetTrigger("ClawsOff");
@@ -492,6 +491,7 @@ public class MainCatScript : MonoBehaviour
 		{
 			isYuppi = true;
 			Yuppi.SetActive(true);
+			CancelInvoke("YuppiOff");
 			enemyLostLives = 2 * force * 0.5f;
 			ComboCount = 0;
 		}

@@ -100,9 +100,12 @@ public class minigameController : MonoBehaviour
 
     public void onStartButton(bool withFading = true)
     {
-        // The minigame launches only when BuyCat accepts the bid. Otherwise nothing happens.
-        if (fishesController.Instance.BuyCat(bid))
+        // The minigame launches only from the open menu and when BuyCat accepts the bid. Otherwise
+        // nothing happens. The menu counts as closed once the bid is paid, so a second press during
+        // the fade neither pays nor launches again.
+        if (isMinigameMenu && fishesController.Instance.BuyCat(bid))
         {
+            isMinigameMenu = false;
             if (withFading){
                 ActionWithFading(Launch);
             }else{
@@ -207,10 +210,10 @@ public class minigameController : MonoBehaviour
             {
                 onStartButton();
             }
-        }else if (Input.GetKeyDown(KeyCode.KeypadPlus) || Input.GetKeyDown(KeyCode.Plus))
+        }else if (isMinigameMenu && (Input.GetKeyDown(KeyCode.KeypadPlus) || Input.GetKeyDown(KeyCode.Plus)))
         {
             incBid();
-        }else if(Input.GetKeyDown(KeyCode.KeypadMinus) || Input.GetKeyDown(KeyCode.Minus))
+        }else if(isMinigameMenu && (Input.GetKeyDown(KeyCode.KeypadMinus) || Input.GetKeyDown(KeyCode.Minus)))
         {
             decBid();
         }

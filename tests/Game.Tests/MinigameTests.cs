@@ -122,7 +122,7 @@ TC:naperstkiController ball=@T/Ball winPanel=@TU/Win losePanel=@TU/Lose
 				s.Run(string.Concat(Enumerable.Repeat("call MG:minigameController.incBid\n", 4)) + "key Plus\nframe\nkey Return\nframe 3 1");
 				Assert.Equal("12", C<Text>("MG/bidLabel").text);
 				Assert.True(Fish == 10 && On("MG/Panel") && !C<Camera>("T/Cam").enabled);
-				s.Run(string.Concat(Enumerable.Repeat("call MG:minigameController.decBid\n", 3)) + "key Minus\nframe\nkey Return\nframe 30");
+				s.Run(string.Concat(Enumerable.Repeat("call MG:minigameController.decBid\n", 3)) + "key Minus\nframe\nkey Return\nframe\nkey Return\nframe 29");
 				Assert.Equal(6, Fish);
 				Assert.True(Math.Abs(C<Image>("MG/Black").color.a - 0.5f) < 0.1f && !C<Camera>("T/Cam").enabled);
 				s.Run("frame 40");
@@ -216,7 +216,7 @@ TC:naperstkiController ball=@T/Ball winPanel=@TU/Win losePanel=@TU/Lose
 				Assert.Equal(G("T/Ball").transform.position, lifted.transform.position - new Vector3(0, 0.05f, 0));
 				s.Run("frame 4 1");
 				Assert.True(On("T/Cat") && (bool)C<Animator>("T").Parameters["shuffle"]);
-				s.Run("frame 9 1\nmouse 640 360 0 click\nframe");
+				s.Run("key Plus\nframe 9 1\nmouse 640 360 0 click\nframe");
 				Assert.Equal(0.218f, G("T/M").transform.localPosition.y, 4);
 				s.Run("frame 60");
 				Assert.True(On("TU/Win") && Fish == 12);
