@@ -58,17 +58,20 @@ public class Cats3DMove : MonoBehaviour
 
 	/// <summary>
 	/// Turns the current platform back toward Euler (0,0,1) with rotator off. It stops once
-	/// the angle between the two Euler vectors is within 10 degrees.
+	/// the angle between the two Euler vectors, each angle taken from -180 to 180 so a turn just
+	/// below zero is near zero, is within 10 degrees.
 	/// </summary>
 	public IEnumerator ZeroRotate()
 	{
 		Quaternion zero =  Quaternion.Euler(new Vector3(0,0,1));
 		Transform current = catsPlatforms [this.current];
 		EnableRotation (false);
-		float angle = Vector3.Angle (current.localEulerAngles, zero.eulerAngles);
+		Vector3 euler = current.localEulerAngles;
+		float angle = Vector3.Angle (new Vector3 (Mathf.DeltaAngle (0, euler.x), Mathf.DeltaAngle (0, euler.y), Mathf.DeltaAngle (0, euler.z)), zero.eulerAngles);
 		while (Mathf.Abs(angle) > 10.0f) {
 			current.rotation = Quaternion.Lerp (current.rotation, zero, Time.deltaTime * 5);
-			angle = Vector3.Angle (zero.eulerAngles, current.localEulerAngles);
+			euler = current.localEulerAngles;
+			angle = Vector3.Angle (zero.eulerAngles, new Vector3 (Mathf.DeltaAngle (0, euler.x), Mathf.DeltaAngle (0, euler.y), Mathf.DeltaAngle (0, euler.z)));
 			yield return 0;
 		}
 		EnableRotation (true);

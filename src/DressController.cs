@@ -115,7 +115,7 @@ public class DressController : MonoBehaviour
         {
             HatsDress[currentHat].BuyDressItem();
         }
-        else
+        else if (!isCurrentCloakOpen())
         {
             CloaksDress[currentCloak].BuyDressItem();
         }

@@ -110,12 +110,12 @@ public class DressScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The hat is checked first: a locked hat is bought even if the cloak is locked too. If the hat
-	/// is open and currentCloak is -1, CloaksDress[-1] throws.
+	/// The hat is checked first: a locked hat is bought even if the cloak is locked too, as the Buy
+	/// price and the confirm window offer it. With both open there is nothing to buy.
 	/// </summary>
 	public void BuyCurrentItem(){
 		if(!isCurrentHatOpen())HatsDress[currentHat].BuyDressItem();
-		else CloaksDress[currentCloak].BuyDressItem();
+		else if(!isCurrentCloakOpen())CloaksDress[currentCloak].BuyDressItem();
 	}
 
 	public void ShowCloaks(){

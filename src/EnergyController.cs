@@ -26,7 +26,7 @@ public class EnergyController : MonoBehaviour {
         int count = 0;
         for (int i = 0; i < popitki.Length; i++)
         {
-            if (popitki[i].enabled) count = i;
+            if (popitki[i].enabled) count++;
         }
         return count;
     }

@@ -27,10 +27,10 @@ public class MenuController : MonoBehaviour {
 
     public static MenuState CurrentState;
     /// <summary>
-    /// Static, so the value outlives this component; the setter compares against it, and the first
-    /// value is ChooseLevel.
+    /// Each menu starts at ChooseLevel, so Start's Character always sets the panels, also after
+    /// a reload; the setter compares against it.
     /// </summary>
-    static MenuState state;
+    MenuState state;
 
     //Store current state
     public MenuState State
@@ -78,8 +78,7 @@ public class MenuController : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        // Differs from the default ChooseLevel, so the first run shows the character panel. If the
-        // static state already holds Character, panels stay as they are.
+        // Differs from the default ChooseLevel, so every load shows the character panel.
         State = MenuState.Character;
     }
 

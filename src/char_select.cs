@@ -16,7 +16,9 @@ public class char_select : MonoBehaviour {
 		name.transform.parent.gameObject.SetActive(false);
 		fish_count.text = PlayerPrefsHelper.GetInt(PlayerPrefsHelper.GetString("Name", string.Empty),0).ToString();
 		progress.fillAmount = 0;
-		// Target by opened-cat count: 1–7 map to 9, 19 … 69, and 8 and 9 both map to 99.
+		final_value = 0;
+		// Target by opened-cat count: 1–7 map to 9, 19 … 69, and 8 or more map to 99; with none
+		// the bar stays empty.
 		if (PlayerPrefsHelper.GetInt(PlayerPrefsHelper.GetString("Name",string.Empty)+ "_opened_cat", 0) == 1){
 			final_value = 9;
 		}
@@ -41,13 +43,14 @@ public class char_select : MonoBehaviour {
 		if (PlayerPrefsHelper.GetInt(PlayerPrefsHelper.GetString("Name",string.Empty)+ "_opened_cat", 0) == 8){
 			final_value = 99;
 		}
-		if (PlayerPrefsHelper.GetInt(PlayerPrefsHelper.GetString("Name",string.Empty)+ "_opened_cat", 0) == 9){
+		if (PlayerPrefsHelper.GetInt(PlayerPrefsHelper.GetString("Name",string.Empty)+ "_opened_cat", 0) >= 9){
 			final_value = 99;
 		}
 		current_value = PlayerPrefsHelper.GetInt(PlayerPrefsHelper.GetString("Name", string.Empty),0);
 		
 		// Example: 12 fish with 2 opened cats gives 12/19, about 0.63 of the bar.
-		progress.fillAmount = current_value/final_value;
+		if (final_value > 0)
+			progress.fillAmount = current_value/final_value;
 	}
 
 	

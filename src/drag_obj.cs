@@ -24,7 +24,7 @@ public class drag_obj : MonoBehaviour {
 		transform.GetComponent <UITexture>().SetAnchor(null,0,0, 0,0);
 	}
 	
-	void FixedUpdate () {
+	void Update () {
 
 		if (twintime >0)
 			twintime-= Time.deltaTime; 
@@ -80,8 +80,8 @@ public class drag_obj : MonoBehaviour {
 		
 		if(timer>5 || timer <-5)
 		{
-			// At timer 100 this moves 0.00125 units per fixed step along -right.
-			this.transform.position -= this.transform.right *timer*1.25f*Mathf.Pow(10, -5);
+			// At timer 100 this moves 0.0625 units per second along -right.
+			this.transform.position -= this.transform.right *timer*6.25f*Mathf.Pow(10, -4)*Time.deltaTime;
 		}
 		
 		if (transform.localPosition.x>start_pos.x){

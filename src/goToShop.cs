@@ -17,8 +17,9 @@ public class goToShop : MonoBehaviour
 
     public void GoShop()
     {
-        // Throws if there are no subscribers.
-        GoShopEvent();
+        // With no subscriber there is no shop to open.
+        if (GoShopEvent != null)
+            GoShopEvent();
     }
 
 }

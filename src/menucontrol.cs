@@ -139,8 +139,12 @@ public class menucontrol : MonoBehaviour
 			break;
 		case menucontrol.menuSelects.back:
 		{
-			// Pop throws on an empty stack; back must follow at least one forward SetMenu, which
-			// Start provides.
+			// Once Start's entry has been popped the history is empty, and back only closes the exit
+			// window above.
+			if (this.history.Count == 0)
+			{
+				break;
+			}
 			menucontrol.menuSelects menuSelects = this.history.Pop();
 			switch (menuSelects)
 			{

@@ -13,8 +13,7 @@ public class rotator : MonoBehaviour {
 	}
 	
 	void Update () {
-		// With koeff 0.1 and a fixed step of 0.02, this turns 0.36 degrees per frame, about 21.6
-		// degrees per second at 60 fps.
-		transform.Rotate(Vector3.up*90*Time.fixedDeltaTime*2*koeff);
+		// With koeff 0.1 this turns 18 degrees per second at any frame rate.
+		transform.Rotate(Vector3.up*90*Time.deltaTime*2*koeff);
 	}
 }

@@ -55,6 +55,8 @@ public class MenuTests
 		Assert.True(Shown("Panels/C") && !Shown("Panels/L") && !Shown("Panels/S"));
 		s.Run($"call {c}.Settings");
 		Assert.True(!Shown("Panels/C") && Shown("Panels/S"));
+		string backs = s.Run(new StringBuilder().Insert(0, $"call {P}.ClickBack\n", 5).ToString());
+		Assert.True(!backs.Contains("Exception") && !Shown("UI/Exit"));
 	}
 
 	[Fact]
@@ -78,6 +80,8 @@ public class MenuTests
 		Input.HostTouches(new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2(30f, 0f) } });
 		s.Run("frame");
 		Assert.Equal(-30f, Mathf.DeltaAngle(before, barsik.eulerAngles.y), 0);
+		s.Run(Keys("A") + "frame 90");
+		Assert.True(spin.enabled);
 		Material fur = new Material();
 		Cats.Instance.cats[1].mat = fur;
 		s.Run("new Model SkinnedMeshRenderer GetCat\nset Model:GetCat.number 1\nframe");
@@ -180,15 +184,15 @@ public class MenuTests
 		s.Run(Scene() + "call Dress:DressScript.ShowHats\n" + Keys("D D D D"));
 		Assert.True(DressScript.currentHat == 2 && Shown("Dress/Hats/H2") && !Shown("Dress/Hats/H1"));
 		Assert.False(Lit("UI/Next"));
-		string printed = s.Run(Keys("A A A A"));
-		Assert.True(DressScript.currentHat == -1 && !Shown("Dress/Hats/H0") && !printed.Contains("Exception"));
+		string printed = s.Run(Keys("Return A A A A") + $"click {Ok}");
+		Assert.True(DressScript.currentHat == -1 && !Shown("Dress/Hats/H0") && !printed.Contains("Exception") && !Shown("UI/Ok"));
 		Assert.False(Lit("UI/Prev"));
 		string d = "DC:DressController";
 		s.Run($"new DC/C/C0\nnew DC/C/C1\nnew DC DressController\nset {d}.Cloaks @DC/C\nframe\n"
 			+ $"call {d}.ShowCloaks\ncall {d}.NextCloth\ncall {d}.NextCloth\ncall {d}.NextCloth");
 		Assert.True(DressController.State == DressState.Cloaks && DressController.currentCloak == 1 && Shown("DC/C/C1") && !Shown("DC/C/C0"));
-		s.Run($"call {d}.PrevCloth\ncall {d}.PrevCloth\ncall {d}.PrevCloth");
-		Assert.True(DressController.currentCloak == -1 && !Shown("DC/C/C0"));
+		printed = s.Run($"call {d}.PrevCloth\ncall {d}.PrevCloth\ncall {d}.PrevCloth\ncall {d}.BuyCurrentItem");
+		Assert.True(DressController.currentCloak == -1 && !Shown("DC/C/C0") && !printed.Contains("Exception"));
 	}
 
 	static string CatsScene() { return "new Cats Cats\nset Cats:Cats.cats null\nset Cats:Cats.cats[0].name Murka\nset Cats:Cats.cats[1].name Barsik\nset Cats:Cats.cats[1].price 100\nset Cats:Cats.cats[2].name Ryzhik\nset Cats:Cats.cats[2].price 200\n"; }

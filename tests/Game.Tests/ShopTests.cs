@@ -268,6 +268,7 @@ frame
 				Assert.Equal("currencyShop", Value(s, "M menucontrol.current"));
 				s.Run("scene 1\nnew HUD/Shop\nactive HUD/Shop false\nadd HUD interfaceController\nset HUD:interfaceController.shop @HUD/Shop\nnew Shop Shop\nnew Go goToShop\ncall Go:goToShop.GoShop");
 				Assert.True(Host.CommandHost.Find("HUD/Shop").activeSelf);
+				Assert.DoesNotContain("Exception", s.Run("scene menu\nnew Go goToShop\ncall Go:goToShop.GoShop"));
 			}
 		}
 	}

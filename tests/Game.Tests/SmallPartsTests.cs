@@ -77,6 +77,23 @@ namespace Game.Tests
 					"print Canvas/Log Text.text");
 				Assert.Contains("Canvas/Log Text.text = [0.5][Error]: Box IS ENABLED\n[0.5][Error]: Box IS DISABLED\n\n", printed);
 				Assert.EndsWith("Canvas/Log Text.text = \n", printed);
+				UnityEngine.UI.Text log = Host.CommandHost.Find("Canvas/Log").GetComponent<UnityEngine.UI.Text>();
+				s.Run("scene 1\nnew Scene/Box debugEnableDisable\nframe");
+				Assert.Equal("", log.text);
+			}
+		}
+
+		[Fact]
+		public void DragFollowsAPressShorterThanAPhysicsStepAndCoasts()
+		{
+			using (Session s = new Session())
+			{
+				s.Run("new UI/Strip drag_obj UITexture TweenPosition\nset UI/Strip:Transform.localPosition 5,0,0\nset UI/Strip:drag_obj.dragSpeed 0.01\n" +
+					"set UI/Strip:TweenPosition.from 5,0,0\nset UI/Strip:TweenPosition.to 5,0,0\nframe 1 0.02\nmouse 100 0 0 down\nframe 1 0.01\nmouse 40 0\nframe 1 0.015");
+				Transform strip = Host.CommandHost.Find("UI/Strip").transform;
+				Assert.Equal(4.4f, strip.localPosition.x, 3);
+				s.Run("mouse 40 0 0 up\nframe 1 0.01\nframe 30");
+				Assert.InRange(strip.localPosition.x, 4.3f, 4.39f);
 			}
 		}
 
