@@ -66,15 +66,18 @@ public class Cats3DMove : MonoBehaviour
 		Quaternion zero =  Quaternion.Euler(new Vector3(0,0,1));
 		Transform current = catsPlatforms [this.current];
 		EnableRotation (false);
-		Vector3 euler = current.localEulerAngles;
-		float angle = Vector3.Angle (new Vector3 (Mathf.DeltaAngle (0, euler.x), Mathf.DeltaAngle (0, euler.y), Mathf.DeltaAngle (0, euler.z)), zero.eulerAngles);
+		float angle = Vector3.Angle (Wrapped (current.localEulerAngles), zero.eulerAngles);
 		while (Mathf.Abs(angle) > 10.0f) {
 			current.rotation = Quaternion.Lerp (current.rotation, zero, Time.deltaTime * 5);
-			euler = current.localEulerAngles;
-			angle = Vector3.Angle (zero.eulerAngles, new Vector3 (Mathf.DeltaAngle (0, euler.x), Mathf.DeltaAngle (0, euler.y), Mathf.DeltaAngle (0, euler.z)));
+			angle = Vector3.Angle (zero.eulerAngles, Wrapped (current.localEulerAngles));
 			yield return 0;
 		}
 		EnableRotation (true);
+	}
+
+	static Vector3 Wrapped (Vector3 euler)
+	{
+		return new Vector3 (Mathf.DeltaAngle (0, euler.x), Mathf.DeltaAngle (0, euler.y), Mathf.DeltaAngle (0, euler.z));
 	}
 
 	/// <summary>
