@@ -421,9 +421,9 @@ public class menucontrol : MonoBehaviour
 		this.confurmWindow.gameObject.SetActive(true);
 		// Offers to refill to the default count: with a default of 5 and 2 left, 3 are bought at 3
 		// * ENEGRY_PRICE.
-		int num = EnergyForGame.DEFF_ATTEMPT_COUNT - EnergyForGame.Inst.GetCountAttempts();
-		int num2 = num * EnergyForGame.ENEGRY_PRICE;
-		string discription = string.Format(Localizator.GetString("want_buy"), num, num2);
-		this.confurmWindow.Set(new EventDelegate(new EventDelegate.Callback(EnergyForGame.Inst.BuyEnergy)), string.Empty, discription, num2.ToString());
+		int attemptsToBuy = EnergyForGame.DEFF_ATTEMPT_COUNT - EnergyForGame.Inst.GetCountAttempts();
+		int price = attemptsToBuy * EnergyForGame.ENEGRY_PRICE;
+		string discription = string.Format(Localizator.GetString("want_buy"), attemptsToBuy, price);
+		this.confurmWindow.Set(new EventDelegate(new EventDelegate.Callback(EnergyForGame.Inst.BuyEnergy)), string.Empty, discription, price.ToString());
 	}
 }
