@@ -384,7 +384,7 @@ public class menucontrol : MonoBehaviour
 			// refer to that cat.
 			int price = Cats.Instance.cats[Cats3DMove.Instance.GetCurrent()].price;
 			string discription = string.Format(Localizator.GetString("confurm_buy_cat_discription"), price);
-			this.confurmWindow.Set(new EventDelegate(new EventDelegate.Callback(Cats.Instance.buyCurrent)), string.Empty, discription, price.ToString());
+			this.confurmWindow.Set(new EventDelegate(Cats.Instance.buyCurrent), string.Empty, discription, price.ToString());
 		}
 	}
 
@@ -405,7 +405,7 @@ public class menucontrol : MonoBehaviour
 			price = DressScript.instance.CloaksDress[DressScript.currentCloak].GetPrice();
 			discription = string.Format(Localizator.GetString("cs_col"), price);
 		}
-		this.confurmWindow.Set(new EventDelegate(new EventDelegate.Callback(DressScript.instance.BuyCurrentItem)), string.Empty, discription, price.ToString());
+		this.confurmWindow.Set(new EventDelegate(DressScript.instance.BuyCurrentItem), string.Empty, discription, price.ToString());
 	}
 
 	// Token: 0x06001A14 RID: 6676 RVA: 0x0001130C File Offset: 0x0000F50C
@@ -424,6 +424,6 @@ public class menucontrol : MonoBehaviour
 		int attemptsToBuy = EnergyForGame.DEFF_ATTEMPT_COUNT - EnergyForGame.Inst.GetCountAttempts();
 		int price = attemptsToBuy * EnergyForGame.ENEGRY_PRICE;
 		string discription = string.Format(Localizator.GetString("want_buy"), attemptsToBuy, price);
-		this.confurmWindow.Set(new EventDelegate(new EventDelegate.Callback(EnergyForGame.Inst.BuyEnergy)), string.Empty, discription, price.ToString());
+		this.confurmWindow.Set(new EventDelegate(EnergyForGame.Inst.BuyEnergy), string.Empty, discription, price.ToString());
 	}
 }
