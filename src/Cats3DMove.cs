@@ -64,12 +64,12 @@ public class Cats3DMove : MonoBehaviour
 	public IEnumerator ZeroRotate()
 	{
 		Quaternion zero =  Quaternion.Euler(new Vector3(0,0,1));
-		Transform current = catsPlatforms [this.current];
+		Transform platform = catsPlatforms [this.current];
 		EnableRotation (false);
-		float angle = Vector3.Angle (Wrapped (current.localEulerAngles), zero.eulerAngles);
+		float angle = Vector3.Angle (Wrapped (platform.localEulerAngles), zero.eulerAngles);
 		while (Mathf.Abs(angle) > 10.0f) {
-			current.rotation = Quaternion.Lerp (current.rotation, zero, Time.deltaTime * 5);
-			angle = Vector3.Angle (zero.eulerAngles, Wrapped (current.localEulerAngles));
+			platform.rotation = Quaternion.Lerp (platform.rotation, zero, Time.deltaTime * 5);
+			angle = Vector3.Angle (zero.eulerAngles, Wrapped (platform.localEulerAngles));
 			yield return 0;
 		}
 		EnableRotation (true);
