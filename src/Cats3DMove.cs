@@ -83,10 +83,10 @@ public class Cats3DMove : MonoBehaviour
 	/// <summary>
 	/// The argument is assigned directly to enabled, so true turns the rotators on.
 	/// </summary>
-	void EnableRotation(bool disable)
+	void EnableRotation(bool enable)
 	{
 		foreach (Transform item in catsPlatforms) {
-			item.GetComponent<rotator>().enabled = disable;
+			item.GetComponent<rotator>().enabled = enable;
 		}
 	}
 
