@@ -17,7 +17,7 @@ public class GetCatName : MonoBehaviour
     void Update()
     {
         // Rebuilt each frame so the label follows the carousel.
-        string a = Cats.Instance.cats[Cats3DMove.Instance.GetCurrent()].name;
-        name.text = Localizator.GetString(a);
+        string catName = Cats.Instance.cats[Cats3DMove.Instance.GetCurrent()].name;
+        name.text = Localizator.GetString(catName);
     }
 }
