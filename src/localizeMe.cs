@@ -6,7 +6,7 @@ using UnityEngine;
 public class localizeMe : MonoBehaviour {
 
     UILabel text;
-    UnityEngine.UI.Text text1;
+    UnityEngine.UI.Text uiText;
 
     // Use this for initialization
     void Start () {
@@ -17,8 +17,8 @@ public class localizeMe : MonoBehaviour {
             {
                 // Without a UILabel the component must carry a Unity UI Text, which always gets
                 // the Restore_Purchases string.
-                text1 = gameObject.GetComponent<UnityEngine.UI.Text>();
-                text1.text = Localizator.GetString("Restore_Purchases");
+                uiText = gameObject.GetComponent<UnityEngine.UI.Text>();
+                uiText.text = Localizator.GetString("Restore_Purchases");
             }
             else
             {
