@@ -39,8 +39,8 @@ public class getCost : MonoBehaviour {
             textForInnapp.enabled = false;
 
             // Для текста описания
-            string str = Cats.Instance.cats[Cats3DMove.Instance.GetCurrent()].name + "_discription";
-            string text = Localizator.GetString(str);
+            string descriptionKey = Cats.Instance.cats[Cats3DMove.Instance.GetCurrent()].name + "_discription";
+            string text = Localizator.GetString(descriptionKey);
             // The localized description must have at least five lines: name, two lines of age,
             // then two lines of description.
             string[] arText = text.Split('\n');
