@@ -331,9 +331,9 @@ public class EnergyForGame : MonoBehaviour
     {
         // Seconds left until full: 300 * (1 - energy). For example, 0.4 gives 180 s, shown as
         // 03:00.
-        float m_Energy_en = STEP_TIME * CONVERT_MIN * (1 - _Energy.CountEnergy);
+        float secondsLeft = STEP_TIME * CONVERT_MIN * (1 - _Energy.CountEnergy);
        
-        TimeSpan t = TimeSpan.FromSeconds(m_Energy_en);
+        TimeSpan t = TimeSpan.FromSeconds(secondsLeft);
         string _str = string.Format("{0:00}:{1:00}", t.Minutes, t.Seconds);
         return _str;
    
