@@ -57,10 +57,10 @@ public class GenerateRamki : MonoBehaviour {
         int n = 20;
         for (int i = 0; i <= n; i++)
         {
-            float a = UnityEngine.Random.Range(-0.2f, 0.1f);
+            float jitter = UnityEngine.Random.Range(-0.2f, 0.1f);
             // Frame i goes to interval*i - sdvig, with a small random vertical offset between -0.2
             // and 0.1.
-            ramki[i].transform.position = new Vector3(interval * i - sdvig, gameObject.transform.position.y + a, 0);
+            ramki[i].transform.position = new Vector3(interval * i - sdvig, gameObject.transform.position.y + jitter, 0);
             // Higher angular drag keeps the swing settling quickly.
             ramki[i].GetComponent<Rigidbody2D>().angularDrag = UnityEngine.Random.Range(60.0f, 100.0f);
             JointAngleLimits2D limits;
@@ -76,14 +76,14 @@ public class GenerateRamki : MonoBehaviour {
     /// </summary>
     public GameObject GetActualOpenedLvl()
     {
-        int temp = 0;
+        int lastOpen = 0;
         for (int i = 0; i < ramki.Length; i++)
         {
             if (ramki[i].GetComponent<Ramka>().isOpen)
             {
-                temp = i;
+                lastOpen = i;
             }
         }
-        return ramki[temp];
+        return ramki[lastOpen];
     }
 }
