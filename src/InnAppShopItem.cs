@@ -52,11 +52,11 @@ public class InnAppShopItem : MonoBehaviour
         // Every row receives each event, so only the row whose id matches reacts.
         if (item.id.Equals(id))
         {
-            PELLATORItemConsumable noAds = Shop.Instance.GetConsumableItem(item.id);
-            if (noAds != null)
+            PELLATORItemConsumable consumable = Shop.Instance.GetConsumableItem(item.id);
+            if (consumable != null)
             {
                 // Throws if BuyAction has no subscribers.
-                BuyAction(texture.gameObject.transform, noAds.value);
+                BuyAction(texture.gameObject.transform, consumable.value);
             }
         }
     }
