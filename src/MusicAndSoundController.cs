@@ -34,9 +34,9 @@ public class MusicAndSoundController : MonoBehaviour
 	// Token: 0x06001A4D RID: 6733 RVA: 0x000D32A0 File Offset: 0x000D14A0
 	private void Start()
 	{
-		menucontrol component = base.gameObject.GetComponent<menucontrol>();
+		menucontrol menu = base.gameObject.GetComponent<menucontrol>();
 		// Throws if no window is named Settings or it has no Settings component.
-		this.settings = component.FindWindowByName("Settings").GetComponent<Settings>();
+		this.settings = menu.FindWindowByName("Settings").GetComponent<Settings>();
 		this.barMusic = this.settings.barMusic;
 		this.barSound = this.settings.barSound;
 	}
