@@ -6,9 +6,9 @@ public class buttHider : MonoBehaviour {
 		butt.SetActive (false);
 	}
 
-	private void HandleAction(bool obj)
+	private void HandleAction(bool inited)
 	{
-		if(obj)
+		if(inited)
 		{
 			butt.SetActive (true);
 		}
