@@ -27,8 +27,8 @@ public class PELLATORStoreAmazon : PELLATORStoreBase
             skusInput.Skus.Add(item.idAmazon);
         }
 
-        RequestOutput  requestOutput1 = service.GetProductData(skusInput);
-        Debug.Log("[DDDSTORE]: product data request id=" + requestOutput1.RequestId);
+        RequestOutput  productDataRequest = service.GetProductData(skusInput);
+        Debug.Log("[DDDSTORE]: product data request id=" + productDataRequest.RequestId);
     }
 
     public override void Buy(PELLATORItemBase i, Action<PELLATORItemBase> c, Action<PELLATORItemBase> f)
