@@ -18,7 +18,7 @@ public class item : MonoBehaviour {
 	public gamecontroller gc;
 	public int score = 1;
     public bool VAZA;
-    private bool flag;
+    private bool grabbed;
 	public GameObject particle;
 
 
@@ -48,7 +48,7 @@ public class item : MonoBehaviour {
 	
 	void itemGrab()
 	{
-        if (!flag)
+        if (!grabbed)
         {
             if (VAZA)
             {
@@ -114,6 +114,6 @@ public class item : MonoBehaviour {
             Instantiate(particle, transform.position, Quaternion.identity);
             Destroy(gameObject);
             // Destroy is deferred, so this flag still guards later triggers in the same frame.
-            flag = true;
+            grabbed = true;
         }
 }

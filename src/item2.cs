@@ -7,7 +7,7 @@ public class item2 : MonoBehaviour
 
     public int score = 1;
 
-    private bool flag;
+    private bool scored;
 
     /// <summary>
     /// Adds the score only on the first floor hit; later landings do not count.
@@ -17,11 +17,11 @@ public class item2 : MonoBehaviour
         if (col.transform.tag == "Flo")
         {
 
-            if (!flag)
+            if (!scored)
                 gc.score_count += score;
 
 
-            flag = true;
+            scored = true;
         }
     }
 }
