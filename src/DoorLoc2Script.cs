@@ -19,10 +19,10 @@ public class DoorLoc2Script : MonoBehaviour
 
     public void OpenDoor()
     {
-        bool theBool = true;
+        bool canOpen = true;
         foreach (room rm in conditions)
         {
-            if (theBool)
+            if (canOpen)
             {
                 if (openPosition == closePosition)
                 {
@@ -38,30 +38,30 @@ public class DoorLoc2Script : MonoBehaviour
 
     /// <summary>
     /// Opens only when every listed room is open in the mission. An empty conditions array, or a
-    /// null mission, leaves theBool true, so the door opens.
+    /// null mission, leaves canOpen true, so the door opens.
     /// </summary>
     public void InitDoor(MissionsInLevels mission)
     {
-        bool theBool = true;
+        bool canOpen = true;
         int check = 0;
         foreach (DoorLoc2Script.room rm in conditions)
         {
-            // Each inner if binds the else. A room that isn't open sets theBool false, and later
+            // Each inner if binds the else. A room that isn't open sets canOpen false, and later
             // rooms can't set it back.
             if (rm == room.bathRoom && mission != null)
-                if (mission.WCOpen) { check++; } else { theBool = false; }
+                if (mission.WCOpen) { check++; } else { canOpen = false; }
 
             if (rm == room.bedroom && mission != null)
-                if (mission.BedRoomOpen) { check++; } else { theBool = false; }
+                if (mission.BedRoomOpen) { check++; } else { canOpen = false; }
 
             if (rm == room.diningRoom && mission != null)
-                if (mission.DiningRoomOpen) { check++; } else { theBool = false; }
+                if (mission.DiningRoomOpen) { check++; } else { canOpen = false; }
 
             if (rm == room.kitchen && mission != null)
-                if (mission.KitchenOpen) { check++; } else { theBool = false; }
+                if (mission.KitchenOpen) { check++; } else { canOpen = false; }
         }
 
-        if (theBool)
+        if (canOpen)
         {
             // When the open and closed positions are equal, the door swings to openRotation;
             // otherwise it slides to openPosition.
