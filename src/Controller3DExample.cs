@@ -106,7 +106,7 @@ public class Controller3DExample : MonoBehaviour
     {
         if (direction == Vector3.zero) yield break;
         // Lerp takes deltaTime × 6 of the gap. At 60 fps that is 0.1 per frame.
-        RotateSpeed = 15f* 0.4f;
+        RotateSpeed = ROTATE_SPEED* 0.4f;
 
         Quaternion lookRotation = Quaternion.LookRotation(direction);
         do
@@ -140,21 +140,20 @@ public class Controller3DExample : MonoBehaviour
         {
             // (0.6, −0.5) has length ≈ 0.781. After scaling the body moves at about (1.54, −1.28,
             // 0).
-            Vector3 x = new Vector3(0.6f, -1 * 0.5f);
-                Vector3 newX = x / x.magnitude;
-            body.velocity = newX * pushPower;
+            Vector3 downPush = new Vector3(0.6f, -1 * 0.5f);
+                Vector3 downPushDir = downPush / downPush.magnitude;
+            body.velocity = downPushDir * pushPower;
         }
         else
         {
             //pushdir - direction
             Vector3 pushDir = body.position - transform.position;
-            Vector3 vector = pushDir;
-            Vector3 newVector = vector / vector.magnitude;
+            Vector3 pushDirNormalized = pushDir / pushDir.magnitude;
             // If you know how fast your character is trying to move,
             // then you can also multiply the push velocity by that.
 
             // Apply the push
-            body.velocity = newVector * pushPower;
+            body.velocity = pushDirNormalized * pushPower;
         }
     }
 
