@@ -552,8 +552,8 @@ public class gamecontroller : MonoBehaviour
 
     public void SvistPartSpawn()
     {
-        GameObject par = Instantiate(svistParticl, currentCat.transform.position + currentCat.transform.GetChild(0).forward * 0.35f + new Vector3(0f, 0.25f), currentCat.transform.GetChild(0).rotation);
-        par.transform.parent = currentCat.transform.GetChild(0);
+        GameObject particle = Instantiate(svistParticl, currentCat.transform.position + currentCat.transform.GetChild(0).forward * 0.35f + new Vector3(0f, 0.25f), currentCat.transform.GetChild(0).rotation);
+        particle.transform.parent = currentCat.transform.GetChild(0);
     }
 
     public void DratMebel()
