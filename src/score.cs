@@ -18,7 +18,7 @@ public class score : MonoBehaviour
     bool end = false;
     int money;
     int resultScore = 0;
-    float n = 1f;
+    float step = 1f;
     bool buttons_active = false;
     bool end_500 = false;
 
@@ -85,11 +85,11 @@ public class score : MonoBehaviour
     void Update()
     {
         CDebug.Log(string.Format("score.money: {0}", money), null);
-        // The step grows: floor(n) is 1 at first, 2 after half a second, 3 after one second.
-        n += Time.deltaTime*2;
+        // The step grows: floor(step) is 1 at first, 2 after half a second, 3 after one second.
+        step += Time.deltaTime*2;
         if (resultScore < gamecontroller.Instance.score_count)
         {
-            resultScore += (int)System.Math.Floor(n);
+            resultScore += (int)System.Math.Floor(step);
             // A large step can overshoot, so clamp before the label and the thresholds.
             if (resultScore > gamecontroller.Instance.score_count)
             {
