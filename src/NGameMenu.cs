@@ -571,25 +571,25 @@ public class NGameMenu : MonoBehaviour
     /// The parameter means "disable": true hides every control, false shows them all. The pause
     /// button is shown only when showPauseButton allows it.
     /// </summary>
-    void DisableAllControls(bool enabled = true)
+    void DisableAllControls(bool disable = true)
     {
         if (showPauseButton)
-            pauseButton.SetActive(!enabled);
+            pauseButton.SetActive(!disable);
         else
             pauseButton.SetActive(false);
 
-        menuButton.SetActive(!enabled);
-        restartButton.SetActive(!enabled);
-        playBackButton.SetActive(!enabled);
-        winLabel.SetActive(!enabled);
-        nextLevelButton.SetActive(!enabled);
-        lossLabel.SetActive(!enabled);
-        controlWidget.SetActive(!enabled);
-        notifyWidget.SetActive(!enabled);
-        buttonBGSprite.SetActive(!enabled);
+        menuButton.SetActive(!disable);
+        restartButton.SetActive(!disable);
+        playBackButton.SetActive(!disable);
+        winLabel.SetActive(!disable);
+        nextLevelButton.SetActive(!disable);
+        lossLabel.SetActive(!disable);
+        controlWidget.SetActive(!disable);
+        notifyWidget.SetActive(!disable);
+        buttonBGSprite.SetActive(!disable);
 
         if (miniGamesUI)
-            miniGamesUI.SetActive(!enabled);
+            miniGamesUI.SetActive(!disable);
     }
 
     void LoadNewLevel(string levelName)
