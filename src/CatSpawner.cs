@@ -30,7 +30,7 @@ public class catSpawner : MonoBehaviour {
 		cat = PlayerPrefs.GetInt("Selected", 0);
         // The AbisCat prefab is always spawned. The chosen cat's look comes from swapping its
         // material and mesh below.
-        CatObj = (GameObject)Instantiate(AbisCat, transform.position, transform.rotation);
+        CatObj = Instantiate(AbisCat, transform.position, transform.rotation);
         if (vCamera)
             vCamera.target = CatObj.transform;
         CatObj.transform.parent = transform;
