@@ -7,8 +7,8 @@ public class enableCheese : MonoBehaviour
     public UISprite graySpr;
     BoxCollider col;
 
-    bool go = false;
-    bool go2 = false;
+    bool cheeseActive = false;
+    bool coolingDown = false;
 
     public static enableCheese Instanse;
 
@@ -28,11 +28,11 @@ public class enableCheese : MonoBehaviour
     {
         // The E key triggers the cheese only when neither the active phase nor the cooldown is
         // running.
-        if ((go == false) && (go2 == false) && Input.GetKeyDown(KeyCode.E))
+        if ((cheeseActive == false) && (coolingDown == false) && Input.GetKeyDown(KeyCode.E))
 		{
 		    interfaceController.getInstance().OnCheeseClick();
 		}
-        if (go == true)
+        if (cheeseActive == true)
         {
             // Dividing by 10 drains a full bar in about 10 seconds. The gray cooldown below
             // divides by 60, so it takes about 60 seconds.
@@ -41,20 +41,20 @@ public class enableCheese : MonoBehaviour
             if (spr.fillAmount <= 0)
             {
                 // The active phase ends and the gray cooldown starts from full.
-                go2 = true;
-                go = false;
+                coolingDown = true;
+                cheeseActive = false;
                 graySpr.fillAmount = 1;
             }
         }
 
-        if (go2 == true)
+        if (coolingDown == true)
         {
             graySpr.fillAmount -= Time.deltaTime / 60;
             if (graySpr.fillAmount <= 0)
             {
                 // The collider is only re-enabled when the cooldown finishes.
                 col.enabled = true;
-                go2 = false;
+                coolingDown = false;
                 graySpr.fillAmount = 0;
                 graySpr.enabled = false;
             }
@@ -62,7 +62,7 @@ public class enableCheese : MonoBehaviour
     }
     public void CheeseOnScene()
     {
-        go = true;
+        cheeseActive = true;
         // The null check keeps a missing collider from throwing.
         col = transform.gameObject.GetComponent<BoxCollider>();
         if (col != null)
@@ -74,8 +74,8 @@ public class enableCheese : MonoBehaviour
 
     public void CheeseOutOfScene()
     {
-        go = false;
-        go2 = true;
+        cheeseActive = false;
+        coolingDown = true;
         // Skips the active phase and goes straight to the visible gray cooldown.
         graySpr.enabled = true;
         graySpr.fillAmount = 1;
