@@ -9,7 +9,7 @@ public class enableOnTapki : MonoBehaviour {
     public float sec;
     public float duration;
 
-    bool go;
+    bool recharging;
 
     /// <summary>
     /// The events start with an empty delegate, so they can be raised with no subscribers.
@@ -28,18 +28,18 @@ public class enableOnTapki : MonoBehaviour {
 
     void Update()
     {
-        if(go == true)
+        if(recharging == true)
         {
             // The fill refills over about 10 seconds after peeing; the button stays unusable until
             // it is full.
             spr.fillAmount += Time.deltaTime / 10;
             if(spr.fillAmount >= 1)
-            { go = false; }
+            { recharging = false; }
         }
 
         if ((aboveTapki.isAboveTapki) == true)
         {
-            if(go == false)
+            if(recharging == false)
             { 
                 // The collider and child turn on only when not recharging; the sprite shows either
                 // way.
@@ -81,9 +81,9 @@ public class enableOnTapki : MonoBehaviour {
         OnPee();
         gamecontroller.Instance.Nassal();
         animation_script.Instance.Ssat();
-        go = true;
+        recharging = true;
         col.enabled = false;
-        // Emptying the fill, together with go, starts the recharge handled in Update.
+        // Emptying the fill, together with recharging, starts the recharge handled in Update.
         spr.fillAmount = 0;
         yield return new WaitForSeconds(duration);
         onEndPissatButton();
