@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class disableSsat : MonoBehaviour
 {
-    GameObject obj;
+    GameObject child;
 
     public disableSsat() { }
 
     void Start()
     {
         // Needs at least one child; GetChild(0) throws otherwise.
-        obj = transform.GetChild(0).gameObject;
+        child = transform.GetChild(0).gameObject;
     }
 
     void Update()

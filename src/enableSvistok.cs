@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class enableSvistok : MonoBehaviour
 {
-    GameObject obj;
+    GameObject child;
 
     public enableSvistok() { }
 
     void Start()
     {
-        obj = transform.GetChild(0).gameObject;
+        child = transform.GetChild(0).gameObject;
         // The child is always activated on start. Needs at least one child.
         CheckOpen();
     }
 
     void CheckOpen()
     {
-        obj.SetActive(true);
+        child.SetActive(true);
     }
 }
