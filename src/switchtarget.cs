@@ -171,18 +171,18 @@ public class switchtarget : MonoBehaviour {
 			  
 			  // Sends the dog to the child of fearHouses that GetFarElement picks relative to this
 			  // dog, and cancels the home return.
-			  Transform[] masGears = potentScript.GetChildren (fearHouses);
-			  Transform farH = potentScript.GetFarElement (masGears,gameObject);
-			  en.target = farH.gameObject;
+			  Transform[] houses = potentScript.GetChildren (fearHouses);
+			  Transform farHouse = potentScript.GetFarElement (houses,gameObject);
+			  en.target = farHouse.gameObject;
 			 inHome = false;
 			  
 			  gamecontroller.Instance.SvistPartSpawn ();
 			}
 	}
 
-	public void SetDestination(GameObject obj)
+	public void SetDestination(GameObject target)
 	{
-		en.target = obj;
+		en.target = target;
 	}
 
 	private void PlaySound()
