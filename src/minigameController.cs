@@ -55,9 +55,9 @@ public class minigameController : MonoBehaviour
         // The action runs only at full black, between the fade-in and the fade-out, so the swap is
         // never seen. fadingSpeed is the length of each half in seconds, so the default takes 2 s
         // in all.
-        LeanTween.value(gameObject, new Action<float>(SetImageAlpha), 0f , 1f , fadingSpeed).setOnComplete( () => {
+        LeanTween.value(gameObject, SetImageAlpha, 0f , 1f , fadingSpeed).setOnComplete( () => {
             action();
-            LeanTween.value(gameObject, new Action<float>(SetImageAlpha), 1f , 0f , fadingSpeed).setOnComplete( () => {
+            LeanTween.value(gameObject, SetImageAlpha, 1f , 0f , fadingSpeed).setOnComplete( () => {
                 blackScreen.gameObject.SetActive(false);
             });
         });
