@@ -53,14 +53,14 @@ public class gridScaler : MonoBehaviour {
     {
         // Resets a koef of zero to 1, which prevents division by zero.
         if (koef == 0) { koef = 1; }
-        int tmp = gameObject.GetComponent<UIWidget>().width/5;
-        gameObject.GetComponent<UIGrid>().cellWidth =tmp;
+        int cellWidth = gameObject.GetComponent<UIWidget>().width/5;
+        gameObject.GetComponent<UIGrid>().cellWidth =cellWidth;
         gameObject.GetComponent<UIGrid>().Reposition();
         foreach (UISprite r in sprites)
         {
             // The sprite width is the cell minus cell/koef: with a cell of 100 and koef 4 it gives
             // 75; with koef 1 it gives 0.
-            r.width = (int)(tmp - tmp/koef);
+            r.width = (int)(cellWidth - cellWidth/koef);
         }
     }
     [ContextMenu("ScaleTexture")]
@@ -70,25 +70,25 @@ public class gridScaler : MonoBehaviour {
         float bkWidth = transform.GetComponentInParent<UIPanel>().width - transform.GetComponentInParent<UIPanel>().width * 0.03f;
         gameObject.GetComponent<UIGrid>().cellWidth = bkWidth/5;
         if (koef == 0) { koef = 1; }
-        float tmp = gameObject.GetComponent<UIGrid>().cellWidth;
+        float cellWidth = gameObject.GetComponent<UIGrid>().cellWidth;
         gameObject.GetComponent<UIGrid>().Reposition();
         foreach (UITexture r in textures)
         {
             // Here the width is cell/koef, not the remainder that Scale and ScaleHeight use.
-            r.width = (int)(tmp / koef);
+            r.width = (int)(cellWidth / koef);
         }
     }
     [ContextMenu("ScaleHeight")]
     void ScaleHeight()
     {
         if (koef == 0) { koef = 1; }
-        int tmp = gameObject.GetComponent<UIWidget>().height / 5;
-        gameObject.GetComponent<UIGrid>().cellHeight = tmp;
+        int cellHeight = gameObject.GetComponent<UIWidget>().height / 5;
+        gameObject.GetComponent<UIGrid>().cellHeight = cellHeight;
         gameObject.GetComponent<UIGrid>().Reposition();
         foreach (UIWidget r in widgets)
         {
             // Uses the cell height to set the widths of the widgets.
-            r.width = (int)(tmp - tmp / koef);
+            r.width = (int)(cellHeight - cellHeight / koef);
         }
     }
 }
