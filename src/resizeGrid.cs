@@ -7,7 +7,7 @@ public class resizeGrid : MonoBehaviour
 	private void Start()
 	{
 		// Children are collected once in Start; items added later are not resized.
-		this.array = potentScript.GetChildren(base.transform);
+		this.children = potentScript.GetChildren(base.transform);
 		this.grid = base.GetComponent<UIGrid>();
 	}
 
@@ -23,10 +23,10 @@ public class resizeGrid : MonoBehaviour
 	[ContextMenu("Execute")]
 	public void Execute()
 	{
-		for (int i = 0; i < this.array.Length; i++)
+		for (int i = 0; i < this.children.Length; i++)
 		{
 			// Throws if any child has no UITexture.
-			this.array[i].GetComponent<UITexture>().width = (int)this.grid.cellWidth;
+			this.children[i].GetComponent<UITexture>().width = (int)this.grid.cellWidth;
 		}
 	}
 
@@ -34,5 +34,5 @@ public class resizeGrid : MonoBehaviour
 	private UIGrid grid;
 
 	// Token: 0x0400A509 RID: 42249
-	private Transform[] array = new Transform[0];
+	private Transform[] children = new Transform[0];
 }
