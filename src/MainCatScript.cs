@@ -342,11 +342,11 @@ public class MainCatScript : MonoBehaviour
 			LivesIcon.GetComponent<UISlider>().value = vitality / startVitality;
 
 		// The label shows vitality times ten, floored at 0.
-		int tempV = (int)(vitality*10);
+		int shownVitality = (int)(vitality*10);
 
-		if (tempV > 0)
+		if (shownVitality > 0)
 		{			
-			LiveValue.text = "" + tempV;
+			LiveValue.text = "" + shownVitality;
 		}
 		else
 		{			
@@ -364,9 +364,9 @@ public class MainCatScript : MonoBehaviour
 			EnergyIcon.GetComponent<UISlider>().value = energy / 20;
 		}
 
-        int a = (int)energy;
+        int shownEnergy = (int)energy;
 
-		EnergyValue.text = "" + a;
+		EnergyValue.text = "" + shownEnergy;
 
 		if(isYuppi && !IsInvoking("YuppiOff"))
 		{
@@ -746,9 +746,9 @@ public class MainCatScript : MonoBehaviour
 	{
 		if (Enemy) {
 			((EnemyLivesIcon).gameObject.transform.GetChild (0)).GetComponent<UISlider> ().value = Enemy.enemyVitality / startEnemyVitality;
-			int tempE = (int)Enemy.enemyVitality;
-			if (tempE > 0) {
-				(EnemyLivesIcon.gameObject.transform).GetComponentInChildren<UILabel> ().text = "" + tempE;
+			int shownEnemyVitality = (int)Enemy.enemyVitality;
+			if (shownEnemyVitality > 0) {
+				(EnemyLivesIcon.gameObject.transform).GetComponentInChildren<UILabel> ().text = "" + shownEnemyVitality;
 			} else {
 				(EnemyLivesIcon.gameObject.transform).GetComponentInChildren<UILabel> ().text = "" + 0;
 			}
@@ -757,12 +757,12 @@ public class MainCatScript : MonoBehaviour
 
     public void Value_start()
 	{
-		GameObject temp;
-		temp = GameObject.Find ("EnemyStartValueVit");
-		if(temp)
-		temp.GetComponent<UILabel>().text = " / " + startEnemyVitality;
-		temp = GameObject.Find ("EnemyStartValueForce");
-		if(temp)
-		temp.GetComponent<UILabel>().text = "" + ((int)(Enemy.enemyForce*10));
+		GameObject label;
+		label = GameObject.Find ("EnemyStartValueVit");
+		if(label)
+		label.GetComponent<UILabel>().text = " / " + startEnemyVitality;
+		label = GameObject.Find ("EnemyStartValueForce");
+		if(label)
+		label.GetComponent<UILabel>().text = "" + ((int)(Enemy.enemyForce*10));
 	}
 }
