@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-// Token: 0x02000387 RID: 903
 public class next_level_tutor : MonoBehaviour
 {
-	// Token: 0x06001B15 RID: 6933 RVA: 0x000D75B8 File Offset: 0x000D57B8
 	public void next()
 	{
 		SafeAnalytics.ButtonClick("To_Main_Menu_Button");
@@ -13,7 +11,6 @@ public class next_level_tutor : MonoBehaviour
 		CustomLevelLoader.LoadLevel("menu");
 	}
 
-	// Token: 0x06001B16 RID: 6934 RVA: 0x000D75E0 File Offset: 0x000D57E0
 	public void next_Level()
 	{
 		SafeAnalytics.ButtonClick("To_Select_Level_Menu_Button");
@@ -33,7 +30,6 @@ public class next_level_tutor : MonoBehaviour
 		CustomLevelLoader.LoadLevel("menu");
 	}
 
-	// Token: 0x06001B17 RID: 6935 RVA: 0x000D7670 File Offset: 0x000D5870
 	public void continueGame()
 	{
 		Time.timeScale = 1f;
@@ -46,14 +42,12 @@ public class next_level_tutor : MonoBehaviour
 		NGameMenu.Instance.OnPlayBackButton_Click();
 	}
 
-	// Token: 0x06001B18 RID: 6936 RVA: 0x0001207D File Offset: 0x0001027D
 	public void realNextLevel()
 	{
 		SoundPlayer.Instance.PlayClick();
 		NGameMenu.Instance.OnNextLevelButton_Click();
 	}
 
-	// Token: 0x0400A507 RID: 42247
 	public static Action OnLevelCompleted = delegate()
 	{
 	};

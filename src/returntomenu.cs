@@ -1,9 +1,7 @@
 using UnityEngine;
 
-// Token: 0x0200038F RID: 911
 public class returntomenu : MonoBehaviour
 {
-	// Token: 0x06001B2B RID: 6955 RVA: 0x0001219A File Offset: 0x0001039A
 	public void ReturnClick()
 	{
 		// Resets the time scale first, since a pause can leave it at 0 and it carries over into
