@@ -334,8 +334,7 @@ public class EnergyForGame : MonoBehaviour
         float secondsLeft = STEP_TIME * CONVERT_MIN * (1 - _Energy.CountEnergy);
        
         TimeSpan t = TimeSpan.FromSeconds(secondsLeft);
-        string _str = string.Format("{0:00}:{1:00}", t.Minutes, t.Seconds);
-        return _str;
+        return string.Format("{0:00}:{1:00}", t.Minutes, t.Seconds);
    
     }
 

@@ -22,8 +22,7 @@ public class localizeMe : MonoBehaviour {
             }
             else
             {
-                string st = text.text;
-                text.text = Localizator.GetString(st);
+                text.text = Localizator.GetString(text.text);
             }
         }
         else
