@@ -25,7 +25,7 @@ public class oneTimeTutor : MonoBehaviour
 	{
 		// Shows for timeShow seconds, or until its key is pressed.
 		this.shown += Time.deltaTime;
-		if (this.shown >= (float)this.timeShow || Input.GetKeyDown(this.keyKode))
+		if (this.shown >= this.timeShow || Input.GetKeyDown(this.keyKode))
 		{
 			base.gameObject.SetActive(false);
 		}
